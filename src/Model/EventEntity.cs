@@ -1,0 +1,10 @@
+namespace RenreLia.Model
+{
+    /// <summary>
+    /// Base for models tied to an event through EventId.
+    /// </summary>
+    public abstract class EventEntity
+    {
+        public int EventId { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+using Xamarin.Forms;
+using RenreLia.Interfaces;
+using RenreLia.Services;
+
+namespace RenreLia.Views.Chat.CustomCells
+{
+    public class MyDataTemplateSelector : DataTemplateSelector
+    {
+        private readonly ISessionManager _sessionManager;
+
+        readonly DataTemplate incomingDataTemplate;
+        readonly DataTemplate outgoingDataTemplate;
+
+        public MyDataTemplateSelector()
+        {
+            _sessionManager = new SessionManager();
+
+            // Retain instances!
+            this.incomingDataTemplate = new DataTemplate(typeof(IncomingViewCell));
+            this.outgoingDataTemplate = new DataTemplate(typeof(OutgoingViewCell));
+        }
+
+        /// <summary>
+        /// Items that are not a MessageDTO get no template. Every message gets the incoming
+        /// template.
+        /// </summary>
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            var messageDto = item as Model.Chat.MessageDTO;
+
+            if (messageDto == null) return null;
+
+            return incomingDataTemplate;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using RenreLia.ViewModel.HomePage;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenreLia.Views.Home
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class HomePageMenuEntry : StackLayout
+	{
+        public HomePageMenuEntry(HomePageMenuItemViewModel homePageViewModel)
+        {
+            // Set before InitializeComponent so XAML bindings, including grid placement, resolve
+            // immediately.
+            BindingContext = homePageViewModel;
+
+
+            InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+using RenreLia.ViewModel.Programme;
+
+namespace RenreLia.Views.Program
+{
+	public partial class SearchByTheatrePage 
+    {
+        public SearchByTheatrePage(ProgramViewModel programViewModel)
+        {
+            InitializeComponent();
+
+            // Set after InitializeComponent so filtering uses the caller's programme view model.
+            SingleSelectFilterPage.ParentViewModel = programViewModel;
+        }
+    }
+}
