@@ -3,9 +3,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenreLia.Model;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
-using RenreLia.Model.Enums;
 using Xamarin.Forms.PlatformConfiguration;
 using RenreLia.Services;
+using NavigationPage = Xamarin.Forms.NavigationPage;
 
 namespace RenreLia
 {
@@ -54,8 +54,12 @@ namespace RenreLia
             var page = new NavigationPage((Page)Activator.CreateInstance(item.TargetType, item.Params));
             page.On<iOS>().SetHideNavigationBarSeparator(true);
 
+            // The logout entry clears the session before the login page replaces the main page.
             if (item.DisableSideMenu)
+            {
+                new SessionManager().Logout();
                 Application.Current.MainPage = page;
+            }
             else
             {
                 Title = item.Title;

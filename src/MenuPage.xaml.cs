@@ -67,7 +67,7 @@ namespace RenreLia
 
             // Without a photo id the bundled placeholder image is shown.
             if (user.PhotoId.HasValue)
-                userPhoto.Source = _imageUriProvider.GetUri((int)user.PhotoId);
+                userPhoto.Source = _imageUriProvider.GetUri(user.PhotoId.Value);
             else
                 userPhoto.Source = ImageSource.FromResource("RenreLia.Images.Menu.nophoto.png");
         }

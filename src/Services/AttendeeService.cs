@@ -7,9 +7,6 @@ using RenreLia.Infrastructure.DataAccess;
 using RenreLia.Infrastructure.RestApi;
 using RenreLia.Interfaces;
 using RenreLia.Model.Attendees;
-using RenreLia.Model.ConnectedExhibitors;
-using RenreLia.Model.ExhibitorInformation;
-using RenreLia.Model.ExhibitorProduct;
 
 namespace RenreLia.Services
 {

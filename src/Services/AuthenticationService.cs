@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using RenreLia.Infrastructure.RestApi;
-using RenreLia.Infrastructure.RestApi.ApiExtensionMethods;
 using RenreLia.Interfaces;
 using RenreLia.Model;
 using RenreLia.Model.Authentication;

@@ -105,7 +105,7 @@ namespace RenreLia.Services
                 };
 
                 await _restApiClient.PostAsync<string, ExhibitorRegistrationModel>(
-                    "Exhibitor/SaveFavouriteExhibitorsForRegistration", model, showExceptionMessage: false);
+                    "Exhibitor/SaveFavouriteExhibitorsForRegistration", model, includeLiveLeadsToken: false);
             }
         }
 

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using RenreLia.Infrastructure.DataAccess;
 using RenreLia.Infrastructure.RestApi;
-using RenreLia.Infrastructure.RestApi.ApiExtensionMethods;
-using RenreLia.Infrastructure.Utilities;
 using RenreLia.Interfaces;
 using RenreLia.Model;
 using RenreLia.Model.Seminar;

@@ -1,6 +1,5 @@
 using RenreLia.Infrastructure.DataAccess;
 using RenreLia.Infrastructure.RestApi;
-using RenreLia.Infrastructure.RestApi.Exceptions;
 using RenreLia.Interfaces;
 using RenreLia.Model.Tag;
 using System;

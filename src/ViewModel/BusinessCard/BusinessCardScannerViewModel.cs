@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using RenreLia.Common.Extensions;
 using RenreLia.Interfaces;
 using RenreLia.Model.PhoneContacts;
 using RenreLia.Resources;

@@ -1,4 +1,3 @@
-using RenreLia.Common.Extensions;
 using RenreLia.Interfaces;
 using RenreLia.Model.Registrations;
 using RenreLia.Resources;

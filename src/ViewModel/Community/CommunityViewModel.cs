@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using RenreLia.Infrastructure.CustomPages;
 using RenreLia.Infrastructure.Helpers;
-using RenreLia.Infrastructure.Utils;
 using RenreLia.Interfaces;
 using RenreLia.Model.Community;
 using RenreLia.Resources;

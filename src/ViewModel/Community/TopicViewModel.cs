@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using RenreLia.Constants.Guards;
 using RenreLia.Infrastructure.CustomPages;
 using RenreLia.Interfaces;
 using RenreLia.Model.Community;

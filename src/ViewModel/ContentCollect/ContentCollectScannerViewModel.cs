@@ -2,7 +2,6 @@ using RenreLia.Interfaces;
 using RenreLia.Resources;
 using RenreLia.Services;
 using RenreLia.Views.ContentCollect;
-using RenreLia.Views.MasterDetail;
 using RenreLia.Views.Popups;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;

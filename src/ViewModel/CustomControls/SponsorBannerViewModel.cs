@@ -4,7 +4,6 @@ using RenreLia.Interfaces;
 using RenreLia.Model.Configuration;
 using RenreLia.Resources;
 using RenreLia.Views.CustomPage;
-using RenreLia.Views.PostCard;
 using MvvmHelpers;
 using Xamarin.Forms;
 

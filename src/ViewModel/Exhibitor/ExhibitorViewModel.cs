@@ -13,7 +13,6 @@ using RenreLia.Model.Exhibitor;
 using RenreLia.Model.Meetup;
 using RenreLia.Model.Tracking;
 using RenreLia.Resources;
-using RenreLia.ViewModel.Components;
 using RenreLia.Views.Popups;
 using Plugin.Connectivity;
 using Plugin.Connectivity.Abstractions;

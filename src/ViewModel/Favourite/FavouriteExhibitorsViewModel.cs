@@ -3,13 +3,11 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using RenreLia.Helpers;
 using RenreLia.Interfaces;
 using RenreLia.Model.Exhibitor;
 using RenreLia.ViewModel.Exhibitor;
 using RenreLia.Views.Exhibitor;
 using Xamarin.Forms;
-using RenreLia.Resx;
 
 namespace RenreLia.ViewModel.Favourite
 {

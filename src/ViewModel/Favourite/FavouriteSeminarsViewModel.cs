@@ -3,10 +3,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using RenreLia.Helpers;
 using RenreLia.Interfaces;
 using RenreLia.Model.Seminar;
-using RenreLia.Resx;
 using RenreLia.Views.Program;
 using Xamarin.Forms;
 

@@ -4,7 +4,6 @@ using CarouselView.FormsPlugin.Abstractions;
 using RenreLia.Interfaces;
 using RenreLia.Model.Configuration;
 using RenreLia.Infrastructure.Helpers;
-using RenreLia.Model.Exibitors;
 using Plugin.Connectivity;
 using Xamarin.Forms;
 using RenreLia.Model.Tracking;

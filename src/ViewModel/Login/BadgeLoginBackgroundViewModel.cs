@@ -1,4 +1,3 @@
-using RenreLia.CustomStructures;
 using RenreLia.Interfaces;
 using RenreLia.Resources;
 using RenreLia.Views;
@@ -7,8 +6,6 @@ using Rg.Plugins.Popup.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using RenreLia.Common.Extensions;
-using RenreLia.CustomStructures.CustomPopup;
 using RenreLia.Model.Authentication;
 
 namespace RenreLia.ViewModel.Login

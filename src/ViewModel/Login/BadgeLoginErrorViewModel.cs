@@ -1,5 +1,3 @@
-using RenreLia.Common.Extensions;
-using RenreLia.CustomStructures;
 using RenreLia.Interfaces;
 using RenreLia.Resources;
 using RenreLia.Views;

@@ -153,7 +153,7 @@ namespace RenreLia.ViewModel.Menu
                 case 1:
                     masterPageItem.Title = AppResource.Menu_HomePage;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.home.png");
-                    masterPageItem.TargetType = typeof(HomePage);
+                    masterPageItem.TargetType = typeof(RenreLia.HomePage);
                     break;
                 case 2:
                     masterPageItem.Title = AppResource.Home_ExhibitorsList;
@@ -215,7 +215,7 @@ namespace RenreLia.ViewModel.Menu
                 case 13:
                     masterPageItem.Title = AppResource.Menu_ContentCollect;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.scan.png");
-                    masterPageItem.TargetType = typeof(ContentCollect);
+                    masterPageItem.TargetType = typeof(Views.ContentCollect.ContentCollect);
                     break;
                 case 14:
                     masterPageItem.Title = AppResource.Home_Attendees;
@@ -235,7 +235,7 @@ namespace RenreLia.ViewModel.Menu
                 case 17:
                     masterPageItem.Title = AppResource.Home_Sponsor;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.sponsor.png");
-                    masterPageItem.TargetType = typeof(CustomPage);
+                    masterPageItem.TargetType = typeof(Views.CustomPage.CustomPage);
                     break;
                 case 18:
                     masterPageItem.Title = AppResource.Home_ExhibitorOffer;
@@ -256,7 +256,7 @@ namespace RenreLia.ViewModel.Menu
             var masterPageItems = new List<MasterPageItem>();
 
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_Community, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.eventplanner.png"), TargetType = typeof(CommunityPage) });
-            masterPageItems.Add(new MasterPageItem { Title = AppResource.Menu_HomePage, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.home.png"), TargetType = typeof(HomePage) });
+            masterPageItems.Add(new MasterPageItem { Title = AppResource.Menu_HomePage, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.home.png"), TargetType = typeof(RenreLia.HomePage) });
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_ExhibitorsList, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.exhibitor.png"), TargetType = typeof(ExhibitorPage) });
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_Program, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.programme.png"), TargetType = typeof(SeminarPage) });
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_Speakers, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.speaker.png"), TargetType = typeof(SpeakerPage) });

@@ -1,7 +1,6 @@
 using RenreLia.Interfaces;
 using RenreLia.Model.Scan;
 using RenreLia.Resources;
-using RenreLia.ViewModel.RootPage;
 using RenreLia.Views.Exhibitor;
 using RenreLia.Views.Popups;
 using RenreLia.Views.Program;

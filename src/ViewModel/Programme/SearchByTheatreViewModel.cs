@@ -7,7 +7,6 @@ using RenreLia.Interfaces;
 using RenreLia.Model;
 using RenreLia.Model.Seminar;
 using RenreLia.Resources;
-using RenreLia.Utils;
 using Xamarin.Forms;
 
 #endregion

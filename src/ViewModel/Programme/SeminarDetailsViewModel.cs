@@ -6,7 +6,6 @@ using RenreLia.Model.Seminar;
 using RenreLia.Model.Speaker;
 using RenreLia.Model.Tracking;
 using RenreLia.Resources;
-using RenreLia.Util;
 using RenreLia.Views.Popups;
 using RenreLia.Views.Program;
 using Plugin.Connectivity;

@@ -9,7 +9,6 @@ using RenreLia.Model;
 using RenreLia.Model.Speaker;
 using RenreLia.Model.Tracking;
 using RenreLia.Resources;
-using RenreLia.Utils;
 using Plugin.Connectivity;
 using Xamarin.Forms;
 

@@ -95,7 +95,7 @@ namespace RenreLia.Views.EventInfo
             {
                 var trackingService = App.Container.Resolve<ITrackingService>();
 
-                await trackingService.SaveUserActivityTracking(Model.Tracking.ETrackingTypeDTO.UsefulInfo, _eventInfo.Id);
+                await trackingService.SaveUserActivityTracking(Model.Tracking.ETrackingTypeDTO.UsefulInfo, _eventInfo.Id, null);
             }
 
             base.OnAppearing();

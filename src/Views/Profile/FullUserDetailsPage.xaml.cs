@@ -1,10 +1,9 @@
 using RenreLia.Infrastructure.Behaviors;
-using RenreLia.Infrastructure.Globals;
 using RenreLia.Infrastructure.ViewModelLocator;
-using RenreLia.Models.Validation;
 using RenreLia.Resources;
 using RenreLia.ViewModel.Profile;
 using ImageCircle.Forms.Plugin.Abstractions;
+using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -344,6 +343,22 @@ namespace RenreLia.Views.Profile
         private static object FindStaticResource(string key)
         {
             return Application.Current.Resources[key];
+        }
+
+        /// <summary>
+        /// Fades a label in and then out again when it becomes visible
+        /// </summary>
+        private async void SavedLabel_OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // Fires for every property change, but only a label turning visible fades. Afterwards
+            // it stays visible at opacity 0, so it must be hidden before it can replay.
+            if (sender is Label success && e.PropertyName == IsVisibleProperty.PropertyName && success.IsVisible)
+            {
+                // Restarts from transparent: 0.5 s in, then 4.5 s out, 5 s in all.
+                success.Opacity = 0;
+                await success.FadeTo(1, 500, Easing.Linear);
+                await success.FadeTo(0, 4500, Easing.Linear);
+            }
         }
     }
 }

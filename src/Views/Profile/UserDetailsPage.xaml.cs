@@ -1,4 +1,3 @@
-using RenreLia.Models;
 using RenreLia.Services;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using RenreLia.Model.Seminar;
-using RenreLia.Services.Networking;
 using RenreLia.ViewModel.Programme;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Interfaces.Animations;
@@ -11,7 +10,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Extensions;
-using RenreLia.ViewModel.Buildings;
 
 namespace RenreLia.Views.Program
 {

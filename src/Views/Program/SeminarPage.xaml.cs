@@ -1,4 +1,3 @@
-using RenreLia.Constans;
 using RenreLia.Resources;
 using RenreLia.ViewModel.Programme;
 using System;

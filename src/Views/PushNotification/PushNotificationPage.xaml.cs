@@ -1,5 +1,4 @@
 using RenreLia.Infrastructure.CustomRenderers;
-using RenreLia.ViewModel.EventDownload;
 using RenreLia.ViewModel.PushNotification;
 using System;
 using System.Linq;

@@ -1,10 +1,5 @@
-using RenreLia.Constants;
-using RenreLia.CustomControls;
-using RenreLia.DependencyServices;
 using RenreLia.Resources;
-using RenreLia.ViewModel.Navigation;
 using RenreLia.ViewModel.Programme;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

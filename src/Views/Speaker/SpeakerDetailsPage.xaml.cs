@@ -5,8 +5,6 @@ using RenreLia.Model.Seminar;
 using RenreLia.Model.Speaker;
 using RenreLia.Model.Tracking;
 using RenreLia.Resources;
-using RenreLia.Utility;
-using RenreLia.ViewModel.Seminar;
 using RenreLia.ViewModel.Speaker;
 using RenreLia.Views.Program;
 using Plugin.Connectivity;

@@ -2,7 +2,6 @@ using RenreLia.Infrastructure.CustomPages;
 using RenreLia.Interfaces;
 using RenreLia.Model.Attendees;
 using RenreLia.Model.Configuration;
-using RenreLia.Model.Event;
 using RenreLia.Resources;
 using RenreLia.Views.Meetup;
 using RenreLia.Views.Popups;

@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace RenreLia.Infrastructure.Converters
+{
+    /// <summary>
+    /// True for a collection with at least one item; null counts as empty.
+    /// </summary>
+    public class IsEnumerableNotEmpty : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is IEnumerable enumerable && enumerable.GetEnumerator().MoveNext();
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

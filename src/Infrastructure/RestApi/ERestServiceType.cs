@@ -1,0 +1,8 @@
+namespace RenreLia.Infrastructure.RestApi
+{
+    public enum ERestServiceType
+    {
+        DefaultService,
+        QueryService
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace RenreLia.Infrastructure.Scanner
+{
+    public interface IScannerProvider
+    {
+        void Run(INavigation navigation);
+    }
+}

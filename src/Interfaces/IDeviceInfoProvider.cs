@@ -1,0 +1,9 @@
+using RenreLia.Model.Authentication;
+
+namespace RenreLia.Interfaces
+{
+    public interface IDeviceInfoProvider
+    {
+        DeviceInfo GetDeviceInfo();
+    }
+}

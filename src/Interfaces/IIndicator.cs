@@ -1,0 +1,7 @@
+namespace RenreLia.Interfaces
+{
+    public interface IIndicator
+    {
+        void SetMessage(string indicatorMessage);
+    }
+}

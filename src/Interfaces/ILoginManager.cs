@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace RenreLia.Interfaces
+{
+    public interface ILoginManager
+    {
+        Task Login(IIndicator indicator);
+    }
+}

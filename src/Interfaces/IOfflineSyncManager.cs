@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace RenreLia.Interfaces
+{
+    public interface IOfflineSyncManager
+    {
+        Task SyncEntities(IOfflineService offlineService);
+    }
+}
