@@ -2,10 +2,9 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenreLia.Model;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.NavigationPage;
 using Xamarin.Forms.PlatformConfiguration;
 using RenreLia.Services;
-using NavigationPage = Xamarin.Forms.NavigationPage;
 
 namespace RenreLia
 {

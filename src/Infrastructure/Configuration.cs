@@ -9,7 +9,7 @@ namespace RenreLia.Infrastructure
     /// </summary>
     public class Configuration : IConfiguration
     {
-        private static readonly string BaseUrl = Environment.GetEnvironmentVariable("RENRELIA_SERVICE_URL") ?? "http://localhost:5080/";
+        private readonly string BaseUrl = Environment.GetEnvironmentVariable("RENRELIA_SERVICE_URL") ?? "http://localhost:5080/";
 
         public Guid RenreLiaId { get; } = new Guid("7d3c1f4e-5b2a-4c8e-9f61-2a0b8e4d6c17");
         public Guid? ClientId => null;

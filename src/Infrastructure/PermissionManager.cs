@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Permissions;
@@ -16,14 +17,21 @@ namespace RenreLia.Infrastructure
     {
         public async Task<bool> CheckAndAskIfNeeded(string rationaleMessage, string notGrantedMessage, params Permission[] permissions)
         {
-            var missing = permissions.Where(p => CrossPermissions.Current.CheckPermissionStatusAsync(p).Result != PermissionStatus.Granted).ToArray();
-            if (missing.Length == 0)
+            var missing = new List<Permission>();
+            foreach (var permission in permissions)
+            {
+                if (await CrossPermissions.Current.CheckPermissionStatusAsync(permission) != PermissionStatus.Granted)
+                {
+                    missing.Add(permission);
+                }
+            }
+            if (missing.Count == 0)
             {
                 return true;
             }
 
             await Application.Current.MainPage.DisplayAlert(AppResource.Global_Alert, rationaleMessage, AppResource.Global_OK);
-            var results = await CrossPermissions.Current.RequestPermissionsAsync(missing);
+            var results = await CrossPermissions.Current.RequestPermissionsAsync(missing.ToArray());
             if (results.Values.All(status => status == PermissionStatus.Granted))
             {
                 return true;

@@ -19,7 +19,6 @@ namespace RenreLia.Server
         /// </summary>
         public static WebApplication Create(string[] args)
         {
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             var url = new Uri(Environment.GetEnvironmentVariable("RENRELIA_SERVICE_URL") ?? "http://localhost:5080/");
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
@@ -95,7 +94,7 @@ namespace RenreLia.Server
         /// <summary>
         /// The time of a change made now: the current date with the machine's time of day.
         /// </summary>
-        public string Now() => (Today + DateTime.Now.TimeOfDay).ToString("yyyy-MM-ddTHH:mm:ss.fffffff");
+        public string Now() => (Today + DateTime.Now.TimeOfDay).ToString("yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.InvariantCulture);
 
         public DateTime FirstDay => Api.Date(Event["Date"]).Date;
 

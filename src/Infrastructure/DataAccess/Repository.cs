@@ -8,16 +8,7 @@ namespace RenreLia.Infrastructure.DataAccess
 {
     public class Repository<T> : IRepository<T> where T : new()
     {
-        private readonly SQLiteAsyncConnection _connection;
-
-        public Repository() : this(ConnectionManager.Connection)
-        {
-        }
-
-        public Repository(SQLiteAsyncConnection connection)
-        {
-            _connection = connection;
-        }
+        private readonly SQLiteAsyncConnection _connection = ConnectionManager.Connection;
 
         public Task<List<T>> GetAll() => _connection.Table<T>().ToListAsync();
 

@@ -30,7 +30,7 @@ namespace RenreLia.ViewModel.Attendees
                                   IAttendeeService attendeeService,
                                   INavigationManager navigationManager,
                                   IMeetupService meetupService)
-                                  : base(configurationService, sessionManager, isConnectionRequired: true)
+                                  : base(configurationService, sessionManager, true)
         {
             _attendeeService = attendeeService;
             _navigationManager = navigationManager;

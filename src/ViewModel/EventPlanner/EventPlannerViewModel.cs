@@ -28,7 +28,7 @@ namespace RenreLia.ViewModel.EventPlanner
         readonly IMeetupService _meetupService;
         ObservableCollection<JourneyPlannerRecordsGroupedByDay> journeyPlannerRecordsGroupedByDay;
 
-        public EventPlannerViewModel(IConfigurationService configurationService, ISeminarService seminarService, INavigationManager navigationManager, ISessionManager sessionManager, IMeetupService meetupService) : base(configurationService, sessionManager, showExhibitorCatalogue: true, showProgram: true)
+        public EventPlannerViewModel(IConfigurationService configurationService, ISeminarService seminarService, INavigationManager navigationManager, ISessionManager sessionManager, IMeetupService meetupService) : base(configurationService, sessionManager, true, true)
         {
             _seminarService = seminarService;
             _navigationManager = navigationManager;

@@ -7,7 +7,6 @@ using RenreLia.Model.Exhibitor;
 using RenreLia.Resources;
 using RenreLia.Views;
 using RenreLia.Views.Meetup.VisitorToExhibitor;
-using UIInteraction;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;
 using RenreLia.Model.Rating;

@@ -33,7 +33,7 @@ namespace RenreLia.ViewModel.Meetup
             ISessionManager sessionManager,
             IMeetupService meetupService,
             INavigationManager navigationManager) 
-            : base(configurationService, sessionManager, thereHaveToBeCachedObjects: true, displayNotification: false)
+            : base(configurationService, sessionManager, true, false)
         {
             _meetupService = meetupService;
             _navigationManager = navigationManager;

@@ -155,7 +155,7 @@ namespace RenreLia.ViewModel.Profile
                 {
                     // Placeholder image; PhotoId stays null, so a save sends no image unless a new
                     // photo is chosen.
-                    UserPhoto = ImageSource.FromResource("RenreLia.Images.nophoto.png", null);
+                    UserPhoto = ImageSource.FromResource("RenreLia.Images.nophoto.png", GetType());
                 }
 
 

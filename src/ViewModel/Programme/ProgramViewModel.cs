@@ -152,7 +152,7 @@ namespace RenreLia.ViewModel.Programme
 
             var proceedingsUrl = await _configurationService.GetLocalSettingValue(ESettingType.ProceedingsUrl);
             ProceedingsUrl = proceedingsUrl;
-            SponsorBannerViewModel = ViewModelLocator.ViewModelLocator.SponsorBannerViewModel;
+            SponsorBannerViewModel = Infrastructure.ViewModelLocator.ViewModelLocator.SponsorBannerViewModel;
 
             await LoadAndFilter();
             AfterInit = true;

@@ -78,14 +78,15 @@ namespace RenreLia.ViewModel.PushNotification
 
         private static string GetTimeElapsed(DateTime date)
         {
+            // Older than yesterday, or stamped later than this device's clock: the plain date.
             var elapsed = DateTime.Now - date;
+            if (elapsed < TimeSpan.Zero || date.Date < DateTime.Today.AddDays(-1))
+                return date.ToString("dd/MM/yyyy HH:mm");
             if (elapsed.TotalHours < 1)
                 return $"{(int)elapsed.TotalMinutes} {AppResource.PushNotifications_MinutesAgo}";
             if (date.Date == DateTime.Today)
                 return $"{(int)elapsed.TotalHours} {AppResource.PushNotifications_HoursAgo}";
-            if (date.Date == DateTime.Today.AddDays(-1))
-                return AppResource.PushNotifications_Yesterday;
-            return date.ToString("dd/MM/yyyy HH:mm");
+            return AppResource.PushNotifications_Yesterday;
         }
 
         /// <summary>

@@ -3,6 +3,8 @@ using RenreLia.Interfaces;
 using RenreLia.Model.Seminar;
 using RenreLia.Model.Speaker;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 
 namespace RenreLia.ViewModel.Speaker
@@ -27,6 +29,13 @@ namespace RenreLia.ViewModel.Speaker
         {
             _seminarRepository = seminarRepository;
 
+        }
+
+        protected override async Task InitViewModel()
+        {
+            // The speaker's seminar links hold only ids, so the seminars are read from the store.
+            var seminarIds = Speaker.Seminars.Select(s => s.SeminarId).ToList();
+            Seminars = (await _seminarRepository.WhereAsync(s => seminarIds.Contains(s.Id))).OrderBy(s => s.StartDate).ToList();
         }
 
         #region Bindeable Properties

@@ -9,7 +9,6 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
-using Rg.Plugins.Popup.Extensions;
 
 namespace RenreLia.Views.Program
 {

@@ -39,7 +39,7 @@ namespace RenreLia.Server.Endpoints
                 // The event's first day as the phone's own clock must see it for the current date to be that day of the event:
                 // the first day moved by the gap between the machine's date and the current date.
                 var date = store.FirstDay + (DateTime.Today - store.Today);
-                return Api.Json(date.ToString("yyyy-MM-ddTHH:mm:ss"));
+                return Api.Json(date.ToString("s"));
             });
         }
     }

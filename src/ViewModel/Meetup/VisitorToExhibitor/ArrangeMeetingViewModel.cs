@@ -28,7 +28,7 @@ namespace RenreLia.ViewModel.Meetup.VisitorToExhibitor
         /// Passes requireConnection false to the base; InitViewModel does its own connectivity
         /// check instead.
         /// </summary>
-        public ArrangeMeetingViewModel(IConfigurationService configurationService, ISessionManager sessionManager, INavigationManager navigationManager, IMeetupService meetupService) : base(configurationService, sessionManager,requireConnection:false)
+        public ArrangeMeetingViewModel(IConfigurationService configurationService, ISessionManager sessionManager, INavigationManager navigationManager, IMeetupService meetupService) : base(configurationService, sessionManager,false)
         {
             _navigationManager = navigationManager;
             _meetupService = meetupService;
