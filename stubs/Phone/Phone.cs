@@ -89,6 +89,13 @@ namespace RenreLia.PhonePlatform
 
         public static PopupPage TopPopup => PopupNavigation.Instance.PopupStack.LastOrDefault();
 
+        /// <summary>
+        /// True when the app has nothing left to do on its main thread: no queued work and no async
+        /// void method (OnStart, an async command or OnAppearing started on the main thread) still
+        /// running. WaitFor(() => Phone.IsIdle) waits for the app to finish starting or acting.
+        /// </summary>
+        public static bool IsIdle => Invoke(() => Main.IsIdle);
+
         /// <summary>E.g. "NavigationPage > LoginRegistrationPage", and " + popup X" over it.</summary>
         public static string Describe() => string.Join(" > ", PagePath.Select(p => p.GetType().Name)) + (TopPopup == null ? "" : " + popup " + TopPopup.GetType().Name);
 
@@ -134,7 +141,7 @@ namespace RenreLia.PhonePlatform
         public static Application Launch(Func<Application> create)
         {
             Start();
-            return Invoke(() =>
+            var launched = Invoke(() =>
             {
                 if (App != null)
                 {
@@ -160,9 +167,12 @@ namespace RenreLia.PhonePlatform
                 app.ModalPushed += OnModalChanged;
                 app.ModalPopped += OnModalChanged;
                 app.SendStart();
-                Refresh();
                 return app;
             });
+            // The first frame comes once the app has started (its tables exist).
+            WaitFor(() => Main.IsIdle, 60000);
+            Invoke(Refresh);
+            return launched;
         }
 
         /// <summary>Writes Application.Properties to the phone's storage now.</summary>
@@ -295,7 +305,7 @@ namespace RenreLia.PhonePlatform
             }
             lock (Alerts)
             {
-                Alerts.Add(new PhoneAlert { Kind = kind, Title = title, Message = message, Buttons = buttons.ToList(), Answer = reply });
+                Alerts.Add(new PhoneAlert { Kind = kind, Title = title, Message = message, Buttons = buttons.Where(b => b != null).ToList(), Answer = reply });
             }
             // The user taps once the dialog is up.
             Main.Post(_ => setResult(reply), null);

@@ -22,6 +22,7 @@ namespace RenreLia.PhonePlatform
     {
         private readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
         private readonly Thread _thread;
+        private int _operations;
 
         public MainThread()
         {
@@ -38,7 +39,16 @@ namespace RenreLia.PhonePlatform
 
         public bool IsCurrent => Thread.CurrentThread == _thread;
 
+        /// <summary>
+        /// Nothing queued and no async void method (OnStart, an async command, ...) begun here still running.
+        /// </summary>
+        public bool IsIdle => Volatile.Read(ref _operations) == 0 && _queue.Count == 0;
+
         public override SynchronizationContext CreateCopy() => this;
+
+        public override void OperationStarted() => Interlocked.Increment(ref _operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref _operations);
 
         public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
 

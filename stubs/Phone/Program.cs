@@ -16,9 +16,15 @@ namespace RenreLia.PhonePlatform
             Console.WriteLine("Service: " + (Environment.GetEnvironmentVariable("RENRELIA_SERVICE_URL") ?? "http://localhost:5080/"));
             Phone.Start();
             Phone.StartApp();
-            Phone.WaitFor(() => Phone.VisiblePage != null);
-            // The app finishes starting (OnStart) on its main thread; give it a moment.
-            Thread.Sleep(2000);
+            try
+            {
+                // Until OnStart and the first page's loading are through.
+                Phone.WaitFor(() => Phone.IsIdle);
+            }
+            catch (TimeoutException)
+            {
+                Console.WriteLine("(the app is still busy)");
+            }
             var shown = Phone.Describe();
             Console.WriteLine(shown);
             var told = 0;
