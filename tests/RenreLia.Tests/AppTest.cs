@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Microsoft.AspNetCore.Builder;
+using RenreLia.PhonePlatform;
+using RenreLia.ViewModel.Login;
+using Xamarin.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RenreLia.Tests
+{
+    /// <summary>
+    /// Each test gets a fresh stubs/Server (event.json as shipped) on a free loopback port and the
+    /// phone stand-in with an empty session; it then drives the app as a user would.
+    /// </summary>
+    public abstract class AppTest : IDisposable
+    {
+        private readonly WebApplication _server;
+
+        static AppTest()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "renrelia-tests-" + Environment.ProcessId));
+        }
+
+        protected AppTest()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            ServiceUrl = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/";
+            listener.Stop();
+            Environment.SetEnvironmentVariable("RENRELIA_SERVICE_URL", ServiceUrl);
+            _server = RenreLia.Server.Program.Create(Array.Empty<string>());
+            _server.StartAsync().Wait();
+
+            Phone.Start();
+            Phone.Invoke(() => Phone.App?.Properties.Clear());
+            Phone.Alerts.Clear();
+            Phone.Errors.Clear();
+        }
+
+        protected string ServiceUrl { get; }
+
+        protected static MasterPage Master => Phone.Invoke(() => (MasterPage)Phone.App.MainPage);
+
+        protected static T ViewModel<T>() where T : class => Phone.Invoke(() => Phone.VisiblePage?.BindingContext as T);
+
+        /// <summary>Starts the app and waits until its start and first page are through.</summary>
+        protected static App StartApp(bool isPushNotificationRedirect = false)
+        {
+            var app = Phone.StartApp(isPushNotificationRedirect);
+            Phone.WaitFor(() => Phone.IsIdle, 30000);
+            return app;
+        }
+
+        /// <summary>Types surname and code on the login page and logs in.</summary>
+        protected static void TypeAndLogin(string surname, string code)
+        {
+            Phone.WaitFor(() => Phone.VisiblePage is Views.Login.LoginRegistrationPage);
+            var login = ViewModel<LoginRegistrationViewModel>();
+            Phone.Invoke(() =>
+            {
+                login.Username.Value = surname;
+                login.Password.Value = code;
+                login.LoginCommand.Execute(null);
+            });
+            Phone.WaitFor(() => Phone.IsIdle, 30000);
+        }
+
+        /// <summary>A first start, logged in as the registration, on the home page.</summary>
+        protected static void LogIn(string surname = "Smith", string code = "SMITH1")
+        {
+            StartApp();
+            TypeAndLogin(surname, code);
+            Phone.WaitFor(() => Phone.VisiblePage is HomePage && Phone.IsIdle, 30000);
+        }
+
+        /// <summary>Picks the side menu's entry with this title and waits for its page.</summary>
+        protected static Page OpenMenu(string title)
+        {
+            Phone.Invoke(() => Master.MenuPage.ListView.SelectedItem = Master.MenuPage.MenuViewModel.MasterPageItems.First(i => i.Title == title));
+            Phone.WaitFor(() => Phone.IsIdle, 30000);
+            return Phone.VisiblePage;
+        }
+
+        public void Dispose()
+        {
+            Phone.WaitFor(() => Phone.IsIdle, 30000);
+            _server.StopAsync().Wait();
+            _server.DisposeAsync().AsTask().Wait();
+            Assert.Empty(Phone.Errors);
+        }
+    }
+}
