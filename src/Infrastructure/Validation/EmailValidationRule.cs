@@ -14,7 +14,7 @@ namespace RenreLia.Infrastructure.Validation
 
         public bool Check(string value)
         {
-            return Regex.IsMatch(value, EmailRegex, RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250));
+            return Regex.IsMatch(value ?? string.Empty, EmailRegex, RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250));
         }
 
         public EmailValidationRule(string validationMessage = null)
