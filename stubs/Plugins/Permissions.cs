@@ -31,16 +31,6 @@ namespace Plugin.Permissions
             }
             return Task.FromResult(permissions.Distinct().ToDictionary(permission => permission, permission => PermissionStatus.Granted));
         }
-
-        /// <summary>
-        /// Nothing was refused on this device, so no rationale is due.
-        /// </summary>
-        public Task<bool> ShouldShowRequestPermissionRationaleAsync(Permission permission) => Task.FromResult(false);
-
-        /// <summary>
-        /// This device has no settings screen to open.
-        /// </summary>
-        public bool OpenAppSettings() => false;
     }
 }
 
