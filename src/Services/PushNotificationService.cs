@@ -99,7 +99,7 @@ namespace RenreLia.Services
             }
             else
             {
-                Application.Current.MainPage = new LoginRegistrationPage();
+                Application.Current.MainPage = new NavigationPage(new LoginRegistrationPage());
             }
         }
     }
