@@ -97,9 +97,9 @@ namespace RenreLia.ViewModel.Meetup
             }
         }
 
-        void ExecuteRefreshCommand()
+        async void ExecuteRefreshCommand()
         {
-            Meetings.Add(_allMeetings[1]);
+            await LoadMeetings();
             IsRefreshing = false;
         }
 
@@ -147,6 +147,7 @@ namespace RenreLia.ViewModel.Meetup
             // start-time order.
             _allMeetings = meetings.OrderBy(meeting => meeting.StartTime).ToList();
 
+            Meetings.Clear();
             _allMeetings.ForEach(z =>
             {
                 Meetings.Add(z);

@@ -102,7 +102,7 @@ namespace RenreLia.ViewModel.Meetup.VisitorToExhibitor
             {
                 if (SelectedTimeSlot != null)
                 {
-                    _meetupService.CreateExhibitorMeeting(Exhibitor, SelectedTimeSlot, Description);
+                    await _meetupService.CreateExhibitorMeeting(Exhibitor, SelectedTimeSlot, Description);
 
                     // This page is popped first, so the confirmation appears on the page beneath
                     // it.
