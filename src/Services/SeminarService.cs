@@ -172,6 +172,7 @@ namespace RenreLia.Services
         {
             var speakers = await _seminarSpeakerRepository.Get(s=>s.SeminarId == seminar.Id);
             seminar.Speakers = speakers;
+            seminar.Tags = await _seminarTagRepository.Get(s => s.SeminarId == seminar.Id);
             var profile = (await _seminarProfileRepository.Get(s=>s.SeminarId == seminar.Id)).FirstOrDefault();
 
             if (profile==null)
@@ -183,8 +184,8 @@ namespace RenreLia.Services
         }
 
         /// <summary>
-        /// Profiles are read once for the whole list instead of one query per seminar. Speakers are
-        /// still queried per seminar.
+        /// Profiles are read once for the whole list instead of one query per seminar. Speakers and
+        /// tags are still queried per seminar.
         /// </summary>
         private async Task FillSeminarsRelations(List<SeminarDTO> seminars)
         {
@@ -193,6 +194,7 @@ namespace RenreLia.Services
             {
                 var speakers = await _seminarSpeakerRepository.Get(s=>s.SeminarId == seminar.Id);
                 seminar.Speakers = speakers;
+                seminar.Tags = await _seminarTagRepository.Get(s => s.SeminarId == seminar.Id);
             }
             // Seminars without a stored profile get an unsaved default, so Profile is never null
             // afterwards.

@@ -35,7 +35,6 @@ namespace RenreLia.PhonePlatform
     {
         private static readonly object Subscriber = new object();
         private static readonly Queue<object> Replies = new Queue<object>();
-        private static readonly List<string> DeviceUris = new List<string>();
         private static List<Page> _shown = new List<Page>();
         private static List<Page> _watched = new List<Page>();
         private static bool _refreshing;
@@ -58,14 +57,14 @@ namespace RenreLia.PhonePlatform
 
         public static int PushRegistrations => PushRegistrationCount;
 
-        /// <summary>Links opened: Device.OpenUri, then Launcher, then Browser.</summary>
+        /// <summary>Links opened: Device.OpenUri and Launcher in order, then Browser.</summary>
         public static IReadOnlyList<string> OpenedUris
         {
             get
             {
-                lock (DeviceUris)
+                lock (Xamarin.Essentials.Launcher.OpenedUris)
                 {
-                    return DeviceUris.Concat(Xamarin.Essentials.Launcher.OpenedUris).Concat(Xamarin.Essentials.Browser.OpenedUris.Select(u => u.ToString())).ToList();
+                    return Xamarin.Essentials.Launcher.OpenedUris.Concat(Xamarin.Essentials.Browser.OpenedUris.Select(u => u.ToString())).ToList();
                 }
             }
         }
@@ -259,9 +258,9 @@ namespace RenreLia.PhonePlatform
 
         internal static void Record(string uri)
         {
-            lock (DeviceUris)
+            lock (Xamarin.Essentials.Launcher.OpenedUris)
             {
-                DeviceUris.Add(uri);
+                Xamarin.Essentials.Launcher.OpenedUris.Add(uri);
             }
         }
 
@@ -325,7 +324,8 @@ namespace RenreLia.PhonePlatform
         {
             if (e.PropertyName == "CurrentPage" || e.PropertyName == "Detail" || e.PropertyName == "Flyout" || e.PropertyName == "Master")
             {
-                Refresh();
+                // After the page has finished changing, as a renderer draws it.
+                Main.Post(_ => Refresh(), null);
             }
         }
 

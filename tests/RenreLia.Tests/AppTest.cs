@@ -40,6 +40,8 @@ namespace RenreLia.Tests
             Phone.Invoke(() => Phone.App?.Properties.Clear());
             Phone.Alerts.Clear();
             Phone.Errors.Clear();
+            Xamarin.Essentials.Launcher.OpenedUris.Clear();
+            Xamarin.Essentials.Browser.OpenedUris.Clear();
         }
 
         protected string ServiceUrl { get; }

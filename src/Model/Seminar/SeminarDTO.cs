@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MvvmHelpers;
 using SQLite;
 
@@ -7,7 +8,7 @@ namespace RenreLia.Model.Seminar
 {
 	/// <summary>
 	/// Seminar row cached in SQLite. Speakers, Tags and Profile are [Ignore]d, so they are empty
-	/// after a load until filled separately.
+	/// after a load until filled separately; SpeakersIds reads the filled Speakers.
 	/// </summary>
 	[Table("Seminar")]
     public class SeminarDTO : ObservableObject
@@ -42,6 +43,9 @@ namespace RenreLia.Model.Seminar
 
         [Ignore]
         public List<SeminarTagDTO> Tags { get; set; }
+
+        [Ignore]
+        public List<Guid> SpeakersIds => Speakers.Select(s => s.SpeakerId).ToList();
 
         [Ignore]
         public string SeminarTimeAndTheatreName

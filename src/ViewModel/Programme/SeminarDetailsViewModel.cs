@@ -229,8 +229,7 @@ namespace RenreLia.ViewModel.Programme
         public async void InitializeSpeakers()
         {
             // Seminar must be set first, because the filter reads its SpeakersIds.
-            var speakersIds = _seminar.Speakers.Select(s => s.SpeakerId).ToList();
-            Speakers = await _speakerRepository.WhereAsync(x => speakersIds.Contains(x.Id));
+            Speakers = await _speakerRepository.WhereAsync(x => _seminar.SpeakersIds.Contains(x.Id));
         }
 
         public bool IsSeminarFullyBooked

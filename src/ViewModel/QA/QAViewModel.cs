@@ -37,7 +37,7 @@ namespace RenreLia.ViewModel.QA
             _navigationManager = navigationManager;
             _sessionManager = sessionManager;
 
-            // Polling starts here, every five seconds, even before SeminarId is set.
+            // Polls every five seconds once the page has set SeminarId and started it.
             Ticker = new Ticker(this);
         }
 
@@ -173,7 +173,6 @@ namespace RenreLia.ViewModel.QA
             Action callback = async () => await _viewModel.LoadAndFilter();
 
             _dispatcherTimer = new Timer(new TimeSpan(0, 0, 5), callback);
-            _dispatcherTimer.Start();
         }
     }
     public class Timer
