@@ -7,7 +7,11 @@ namespace RenreLia.Views.Chat.CustomCells
     /// </summary>
     public class IncomingViewCell : ViewCell
     {
-        public IncomingViewCell()
+        public IncomingViewCell() : this(new Thickness(10, 5, 50, 5), LayoutOptions.Start)
+        {
+        }
+
+        protected IncomingViewCell(Thickness margin, LayoutOptions side)
         {
             var content = new Label();
             content.SetBinding(Label.TextProperty, "Content");
@@ -17,8 +21,8 @@ namespace RenreLia.Views.Chat.CustomCells
             View = new Frame
             {
                 HasShadow = false,
-                Margin = new Thickness(10, 5, 50, 5),
-                HorizontalOptions = LayoutOptions.Start,
+                Margin = margin,
+                HorizontalOptions = side,
                 Content = new StackLayout { Children = { content, sendDate } }
             };
         }
