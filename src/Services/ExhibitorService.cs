@@ -74,7 +74,7 @@ namespace RenreLia.Services
         public async Task<IEnumerable<ExhibitorDTO>> GetFavouriteExhibitors()
         {
             var favouriteExhibitorIds = (await _exhibitorProfileRepository.GetAll())
-                .Select(s => s.ExhibitorId);
+                .Where(s => s.IsFavourite).Select(s => s.ExhibitorId);
 
             var exhibitors = await GetDbExhibitors();
 
@@ -93,10 +93,10 @@ namespace RenreLia.Services
 
             if (CrossConnectivity.Current.IsConnected)
             {
-                // This sends the exhibitor id of every stored profile, not just the one changed
+                // This sends the exhibitor id of every stored favourite, not just the one changed
                 // here.
                 var exhibitorIds = (await this._exhibitorProfileRepository.GetAll())
-                    .Select(s => s.ExhibitorId).ToList();
+                    .Where(s => s.IsFavourite).Select(s => s.ExhibitorId).ToList();
 
                 var model = new ExhibitorRegistrationModel()
                 {

@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Newtonsoft.Json;
+using Plugin.Connectivity;
+using RenreLia.Infrastructure.CustomControls;
+using RenreLia.Interfaces;
+using RenreLia.PhonePlatform;
+using RenreLia.Resources;
+using RenreLia.ViewModel.ChangeEvent;
+using RenreLia.ViewModel.EventContextSelection;
+using RenreLia.ViewModel.Exhibitor;
+using RenreLia.ViewModel.FloorPlan;
+using RenreLia.ViewModel.Rating;
+using RenreLia.Views.ChangeEvent;
+using RenreLia.Views.Exhibitor;
+using Unity;
+using Xamarin.Forms;
+using Xunit;
+
+namespace RenreLia.Tests
+{
+    public class ExhibitorTests : AppTest
+    {
+        private static readonly Guid Acme = new Guid("b0000000-0000-0000-0000-000000000001");
+        private static readonly Guid BlueOcean = new Guid("b0000000-0000-0000-0000-000000000002");
+
+        [Fact]
+        public void ListIsGroupedByLetterMarksTheSponsorAndSearchFiltersByName()
+        {
+            LogIn();
+            var page = OpenMenu(AppResource.Home_ExhibitorsList);
+            var list = ViewModel<ExhibitorViewModel>();
+            Assert.Equal(new[] { "A: Acme Robotics", "B: Blue Ocean Foods", "C: Cloud Nine Software" },
+                list.Exhibitors.SelectMany(g => g.Select(e => $"{g.FirstLetter}: {e.Name}")));
+            Assert.True(list.EnableHighlightingSponsors);
+            Assert.Equal(new[] { "Acme Robotics" }, list.Exhibitors.SelectMany(g => g).Where(e => e.IsSponsor).Select(e => e.Name));
+
+            Toolbar(page, "search.png");
+            Assert.True(list.SearchVisible);
+            Phone.Invoke(() => Find<SearchBar>(page).Text = "OCEAN");
+            Phone.WaitFor(() => Names().Count == 1 && Phone.IsIdle);
+            Assert.Equal(new[] { "Blue Ocean Foods" }, Names());
+        }
+
+        [Fact]
+        public void RowHeartAddsAFavouriteShownInFavouritesOnlyAndOnTheServer()
+        {
+            LogIn();
+            var page = OpenMenu(AppResource.Home_ExhibitorsList);
+            var heart = Phone.Invoke(() => Find<Image>(Cell(0, 0).View, i => i.IsVisible && i.GestureRecognizers.Any()));
+            Phone.Invoke(() => ((TapGestureRecognizer)heart.GestureRecognizers[0]).SendTapped(heart));
+            Phone.WaitFor(() => Phone.IsIdle);
+            Assert.Equal(new[] { Acme, BlueOcean }, ServerFavourites());
+
+            Toolbar(page, "favoriteHeartEmpty.png");
+            Phone.WaitFor(() => Names().Count == 2 && Phone.IsIdle);
+            Assert.Equal(new[] { "Acme Robotics", "Blue Ocean Foods" }, Names());
+            Assert.NotNull(Phone.Invoke(() => page.ToolbarItems.SingleOrDefault(i => ((FileImageSource)i.IconImageSource).File == "favoriteHeart.png")));
+        }
+
+        [Fact]
+        public void ARemovedFavouriteIsNoLongerPostedNorListed()
+        {
+            LogIn();
+            var details = OpenDetails("Blue Ocean Foods");
+            Assert.True(details.Exhibitor.Profile.IsFavourite);
+
+            Phone.Invoke(() => details.RemoveFavouriteCommand.Execute(null));
+            Phone.WaitFor(() => Phone.IsIdle);
+
+            Assert.DoesNotContain(BlueOcean, ServerFavourites());
+            var service = App.Container.Resolve<IExhibitorService>();
+            Assert.DoesNotContain(BlueOcean, Phone.Invoke(() => service.GetFavouriteExhibitors()).Result.Select(e => e.Id));
+        }
+
+        [Fact]
+        public void ProductFilterNeedsAnEventAndNarrowsTheListToOneProductOfIt()
+        {
+            LogIn();
+            var page = OpenMenu(AppResource.Home_ExhibitorsList);
+            Toolbar(page, "searchByProducts.png");
+            Assert.Equal(AppResource.Exhibitor_SelectEvent, Phone.Alerts.Last().Message);
+
+            var bar = (EventContextSelectionViewModel)Phone.Invoke(() => Find<EventContextSelection>(page).BindingContext);
+            Phone.Invoke(() => bar.ChangeEventContextCommand.Execute(null));
+            Phone.WaitFor(() => Phone.VisiblePage is ChangeEventPage && Phone.IsIdle);
+            var groups = ViewModel<ChangeEventViewModel>().VenueDataGroups;
+            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(groups.FindIndex(g => g.VenueDataGroup.Name == "Robotics Expo"), null));
+            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
+
+            Toolbar(page, "searchByProducts.png");
+            Phone.WaitFor(() => Phone.VisiblePage is FilterByProductsPage && Phone.IsIdle);
+            var products = ViewModel<FilterByProductsViewModel>().ExhibitorProducts;
+            Assert.Equal(new[] { AppResource.Global_SelectAll, "Robots", "Software" }, products.Select(p => p.Name));
+            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(2, null));
+            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
+
+            Assert.Equal(new[] { "Cloud Nine Software" }, Names());
+        }
+
+        [Fact]
+        public void MeetTheBuyerListsOnlyTheExhibitorsTargetedForTheBadgeType()
+        {
+            LogIn("Jones", "JONES2");
+            OpenMenu(AppResource.Home_MeetTheBuyer);
+
+            var list = ViewModel<ExhibitorViewModel>();
+            Assert.True(list.MeetupExhibitors);
+            Assert.False(list.ShowFavouriteExhibitorsFilter);
+            Assert.Equal(new[] { "Acme Robotics", "Cloud Nine Software" }, Names());
+        }
+
+        [Fact]
+        public void ABadgeTypeWithNoTargetsGetsNeitherMeetTheBuyerNorArrangeMeetingAndOfflineGetsNoWifi()
+        {
+            LogIn("Brown", "BROWN3");
+            OpenMenu(AppResource.Home_MeetTheBuyer);
+            Assert.Equal("MasterPage > NavigationPage > FunctionalityNotAvailablePage", Phone.Describe());
+
+            Assert.False(OpenDetails("Acme Robotics").EnableVisitorToExhibitorMeetings);
+
+            CrossConnectivity.Current.IsConnected = false;
+            try
+            {
+                OpenMenu(AppResource.Home_MeetTheBuyer);
+                Assert.Equal("MasterPage > NavigationPage > NoWifiPage", Phone.Describe());
+            }
+            finally
+            {
+                CrossConnectivity.Current.IsConnected = true;
+            }
+        }
+
+        [Fact]
+        public void DetailsRatingIsPostedAndKeptAndTheWebsiteOpens()
+        {
+            LogIn();
+            var details = OpenDetails("Acme Robotics");
+            Assert.True(details.EnableExhibitorsRating);
+
+            Phone.Invoke(() => details.OpenReviewCommand.Execute(null));
+            Phone.WaitFor(() => Phone.TopPopup is RatePage && Phone.IsIdle);
+            var popup = Phone.TopPopup;
+            var rate = (RatePageViewModel)Phone.Invoke(() => popup.BindingContext);
+            Phone.Invoke(() =>
+            {
+                rate.Rating = 4;
+                rate.SubmitCommand.Execute(popup);
+            });
+            Phone.WaitFor(() => Phone.TopPopup == null && Phone.IsIdle);
+            var service = App.Container.Resolve<IExhibitorService>();
+            var stored = Phone.Invoke(() => service.GetExhibitor(Acme)).Result;
+            Assert.Equal(4, stored.Profile.Rating);
+
+            var opened = Phone.OpenedUris.Count(u => u == "https://acme.example/");
+            Phone.Invoke(() => details.OpenWebsiteCommand.Execute(details.Exhibitor.Website));
+            Assert.Equal(opened + 1, Phone.OpenedUris.Count(u => u == "https://acme.example/"));
+        }
+
+        [Fact]
+        public void FloorPlanShowsTheMappedImageAndAStandOpensItsExhibitor()
+        {
+            LogIn();
+            var page = OpenMenu(AppResource.Home_FloorPlan);
+            var html = ((HtmlWebViewSource)ViewModel<FloorPlanViewModel>().FloorPlan).Html;
+            Assert.Contains("<area shape='rect' coords='4,0,8,4' href='http://standnumber/B2'/>", html);
+            Assert.Contains("base64,iVBORw0KGgoAAAANSUhEUgAAAAgAAAAE", html);
+
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, "http://standnumber/B2");
+            Phone.Invoke(() => ((IWebViewController)Find<WebView>(page)).SendNavigating(navigating));
+            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorDetailsPage && Phone.IsIdle);
+
+            Assert.True(navigating.Cancel);
+            Assert.Equal("Blue Ocean Foods", ViewModel<ExhibitorDetailsViewModel>().Exhibitor.Name);
+        }
+
+        private static ExhibitorDetailsViewModel OpenDetails(string name)
+        {
+            OpenMenu(AppResource.Home_ExhibitorsList);
+            var groups = ViewModel<ExhibitorViewModel>().Exhibitors.ToList();
+            var group = groups.FindIndex(g => g.Any(e => e.Name == name));
+            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(group, groups[group].ToList().FindIndex(e => e.Name == name), null));
+            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorDetailsPage && Phone.IsIdle);
+            return ViewModel<ExhibitorDetailsViewModel>();
+        }
+
+        /// <summary>The list's cell for the row, as the list's renderer makes it.</summary>
+        private static ViewCell Cell(int group, int row) =>
+            (ViewCell)((ITemplatedItemsView<Cell>)Find<ListView>(Phone.VisiblePage)).TemplatedItems.GetGroup(group)[row];
+
+        private static void Toolbar(Page page, string icon)
+        {
+            Phone.Invoke(() => ((IMenuItemController)page.ToolbarItems.Single(i => ((FileImageSource)i.IconImageSource).File == icon)).Activate());
+            Phone.WaitFor(() => Phone.IsIdle);
+        }
+
+        private static List<string> Names() => Phone.Invoke(() => ViewModel<ExhibitorViewModel>().Exhibitors.SelectMany(g => g).Select(e => e.Name).ToList());
+
+        private List<Guid> ServerFavourites() => JsonConvert.DeserializeObject<List<Guid>>(new HttpClient()
+            .GetStringAsync(ServiceUrl + "Exhibitor/GetFavouriteExhibitorsForRegistration/a0000000-0000-0000-0000-000000000001").Result).OrderBy(id => id).ToList();
+
+        private static T Find<T>(Element element, Func<T, bool> match = null) where T : Element =>
+            element is T found && (match == null || match(found)) ? found : element.LogicalChildren.Select(child => Find(child, match)).FirstOrDefault(f => f != null);
+    }
+}
