@@ -37,6 +37,14 @@ namespace CarouselView.FormsPlugin.Abstractions
         private static void OnShownItemChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var carousel = (CarouselViewControl)bindable;
+            var count = carousel.ItemsSource?.GetCount() ?? 0;
+            if (count > 0 && carousel.Position >= count)
+            {
+                // The list shrank under the position: the last item is shown, and the position says so.
+                carousel.Position = count - 1;
+                return;
+            }
+
             var item = carousel.ItemsSource?.Cast<object>().ElementAtOrDefault(carousel.Position);
             if (item == null || carousel.ItemTemplate == null)
             {

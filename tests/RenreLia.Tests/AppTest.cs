@@ -88,6 +88,10 @@ namespace RenreLia.Tests
             return Phone.VisiblePage;
         }
 
+        /// <summary>The first element under this one (itself included) of the type that matches.</summary>
+        protected static T Find<T>(Element element, Func<T, bool> match = null) where T : Element =>
+            element is T found && (match == null || match(found)) ? found : element.LogicalChildren.Select(e => Find(e, match)).FirstOrDefault(e => e != null);
+
         public void Dispose()
         {
             Phone.WaitFor(() => Phone.IsIdle, 30000);

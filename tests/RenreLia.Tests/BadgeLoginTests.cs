@@ -1,3 +1,4 @@
+using System.Linq;
 using RenreLia.Infrastructure.Scanner;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
@@ -15,7 +16,9 @@ namespace RenreLia.Tests
         /// The venue's settings (ShowScanToLogin) are stored by a first login; after logout the
         /// login page offers the badge link, which opens the scanner.
         /// </summary>
-        private static void ScanBadge(string badgeId)
+        private static void ScanBadge(string badgeId) => Scan(QrCodeEncryptor.Encrypt(new QrCode { BId = badgeId }));
+
+        private static void Scan(string code)
         {
             LogIn();
             OpenMenu(AppResource.Global_Logout);
@@ -25,7 +28,7 @@ namespace RenreLia.Tests
             Phone.Invoke(() => login.LoginUsingBadgeCommand.Execute(null));
             Phone.WaitFor(() => Phone.VisiblePage is ScannerPage);
 
-            Assert.True(Phone.ShowCode(QrCodeEncryptor.Encrypt(new QrCode { BId = badgeId })));
+            Assert.True(Phone.ShowCode(code));
             Phone.WaitFor(() => Phone.IsIdle && !(Phone.VisiblePage is BadgeLoginBackgroundPage), 30000);
         }
 
@@ -49,6 +52,17 @@ namespace RenreLia.Tests
 
             Phone.Invoke(() => error.GoBackCommand.Execute(null));
             Phone.WaitFor(() => Phone.VisiblePage is LoginRegistrationPage);
+        }
+
+        [Fact]
+        public void AWebAddressIsNoBadgeTheScannerClosesAndTheButtonScansAgain()
+        {
+            Scan("https://expo.example/");
+
+            Assert.Equal(AppResource.Global_InvalidQrCode, Phone.Alerts.Last().Message);
+            Assert.IsType<LoginRegistrationPage>(Phone.VisiblePage);
+            Phone.Invoke(() => ViewModel<LoginRegistrationViewModel>().LoginUsingBadgeCommand.Execute(null));
+            Phone.WaitFor(() => Phone.VisiblePage is ScannerPage);
         }
     }
 }

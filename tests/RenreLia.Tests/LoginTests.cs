@@ -1,5 +1,7 @@
 using System.Linq;
+using RenreLia.Infrastructure.CustomControls;
 using RenreLia.Infrastructure.DataAccess;
+using RenreLia.Model.Configuration;
 using RenreLia.Model.Menu;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
@@ -63,7 +65,7 @@ namespace RenreLia.Tests
         {
             LogIn();
 
-            var tiles = Phone.Invoke(() => ((Grid)((HomePage)Phone.VisiblePage).Content).Children
+            var tiles = Phone.Invoke(() => Find<Grid>(Phone.VisiblePage).Children
                 .Select(c => (HomePageMenuItemViewModel)c.BindingContext).ToList());
             Assert.Equal(8, tiles.Count);
             var exhibitor = tiles.Single(t => t.Label == AppResource.Home_ExhibitorsList);
@@ -74,6 +76,20 @@ namespace RenreLia.Tests
 
             Phone.Invoke(() => exhibitor.Command.Execute(exhibitor.PageToOpen));
             Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage);
+        }
+
+        [Fact]
+        public void HomePageWelcomesToTheEventWhileTheSettingIsOn()
+        {
+            LogIn();
+
+            var welcome = Phone.Invoke(() => Find<EventNameOnHomePage>(Phone.VisiblePage));
+            Phone.WaitFor(() => welcome.IsVisible);
+            Assert.Equal(AppResource.MenuPage_Welcome + "Tech & Food Expo 2026", Phone.Invoke(() => welcome.EventNameLabel.FormattedText.ToString()));
+
+            ConnectionManager.Connection.InsertOrReplaceAsync(new SettingValueDTO { SettingTypeId = (int)ESettingType.ShowEventNameOnHomePage, Value = "false" }).Wait();
+            OpenMenu(AppResource.Menu_HomePage);
+            Assert.False(Phone.Invoke(() => Find<EventNameOnHomePage>(Phone.VisiblePage).IsVisible));
         }
 
         [Fact]

@@ -55,6 +55,34 @@ namespace RenreLia.Tests
         }
 
         [Fact]
+        public void DayArrowsFollowTheDaysAFilterLeaves()
+        {
+            LogIn();
+            var workshop = ConnectionManager.Connection.FindAsync<SeminarDTO>(Guid.Parse("c0000000-0000-0000-0000-000000000005")).Result;
+            workshop.IsVisible = true;
+            ConnectionManager.Connection.UpdateAsync(workshop).Wait();
+            var page = OpenMenu(AppResource.Home_Program);
+            var programme = ViewModel<ProgramViewModel>();
+            ShowsDays(programme, "Opening Keynote, Robots in Practice", "Future of Food, Closing Panel", "Kitchen Robots Workshop");
+            Arrow(page, ">");
+            Arrow(page, ">");
+
+            Phone.Invoke(() => programme.SeminarTracks = new List<SeminarTrackDTO> { new SeminarTrackDTO { Id = Guid.Parse("f1000000-0000-0000-0000-000000000002") } });
+            ShowsDays(programme, "Future of Food, Closing Panel", "Kitchen Robots Workshop");
+            Assert.StartsWith($"{AppResource.Seminar_Day} 2:", programme.DaySeminars[0].DayWithDate);
+            Assert.Equal(new[] { (true, false), (false, true) }, programme.DaySeminars.Select(d => (d.IsNextVisible, d.IsPreviousVisible)));
+            Assert.Equal(1, Phone.Invoke(() => Find<CarouselViewControl>(page).Position));
+            Arrow(page, "<");
+            Assert.Equal(programme.DaySeminars[0], Phone.Invoke(() => Find<SeminarView>(page).BindingContext));
+            Arrow(page, ">");
+
+            Phone.Invoke(() => programme.SearchText = "panel");
+            ShowsDays(programme, "Closing Panel");
+            Assert.Equal((false, false), (programme.DaySeminars[0].IsNextVisible, programme.DaySeminars[0].IsPreviousVisible));
+            Assert.Equal(programme.DaySeminars[0], Phone.Invoke(() => Find<SeminarView>(page).BindingContext));
+        }
+
+        [Fact]
         public void SearchFiltersByName()
         {
             var page = OpenProgramme();
@@ -298,6 +326,10 @@ namespace RenreLia.Tests
             }
             Assert.Equal(days, Phone.Invoke(shown));
         }
+
+        /// <summary>A click on the day's "&lt;" or "&gt;" button, which must be shown.</summary>
+        private static void Arrow(Page page, string text) =>
+            Phone.Invoke(() => Find<Button>(Find<SeminarView>(page), b => b.Text == text && b.IsVisible).SendClicked());
 
         /// <summary>A tap on the row of the list on the page shown.</summary>
         private static void TapRow(int index)

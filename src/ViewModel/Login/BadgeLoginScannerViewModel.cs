@@ -1,7 +1,10 @@
+using System;
+using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using RenreLia.Infrastructure.Scanner;
 using RenreLia.Interfaces;
+using RenreLia.Resources;
 using RenreLia.Views.Login;
 using Xamarin.Forms;
 
@@ -24,7 +27,20 @@ namespace RenreLia.ViewModel.Login
 
         public async Task ExecuteScan(string content)
         {
-            var qrCode = QrCodeDecryptor.Decrypt(content);
+            QrCode qrCode;
+            try
+            {
+                qrCode = QrCodeDecryptor.Decrypt(content);
+            }
+            catch (Exception e)
+            {
+                // Text that is no e-badge's code: the alert, then the scanner closes.
+                Debug.WriteLine(e);
+                await _navigationManager.CurrentPage.DisplayAlert(AppResource.Global_Error, AppResource.Global_InvalidQrCode, AppResource.Global_OK);
+                await _navigationManager.Navigation.PopModalAsync();
+                return;
+            }
+
             await _navigationManager.Navigation.PopModalAsync();
             await _navigationManager.Navigation.PushAsync(new BadgeLoginBackgroundPage(qrCode.BId));
         }

@@ -264,8 +264,10 @@ namespace RenreLia.ViewModel.Programme
                 DaySeminars.Add(new DaySeminarsViewModel()
                 {
                     DayWithDate = $"{AppResource.Seminar_Day} {dayNumber}: {day.Key:dddd, dd MMMM yyyy}",
-                    IsNextVisible = dayNumber < daySeminars.Count,
-                    IsPreviousVisible = !(dayNumber == 1),
+                    // The arrows follow the page's place among the days shown: DaySeminars.Count
+                    // is this page's index until it is added.
+                    IsNextVisible = DaySeminars.Count < daySeminars.Count - 1,
+                    IsPreviousVisible = DaySeminars.Count > 0,
                     Seminars = new ObservableCollection<SeminarDTO>(day.OrderBy(seminar => seminar.StartDate))
                 });
             }

@@ -33,9 +33,10 @@ namespace RenreLia.ViewModel.Speaker
 
         protected override async Task InitViewModel()
         {
-            // The speaker's seminar links hold only ids, so the seminars are read from the store.
+            // The speaker's seminar links hold only ids, so the seminars are read from the store; as in
+            // the programme, only visible ones are listed.
             var seminarIds = Speaker.Seminars.Select(s => s.SeminarId).ToList();
-            Seminars = (await _seminarRepository.WhereAsync(s => seminarIds.Contains(s.Id))).OrderBy(s => s.StartDate).ToList();
+            Seminars = (await _seminarRepository.WhereAsync(s => s.IsVisible && seminarIds.Contains(s.Id))).OrderBy(s => s.StartDate).ToList();
         }
 
         #region Bindeable Properties
