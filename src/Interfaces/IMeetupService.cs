@@ -11,7 +11,6 @@ namespace RenreLia.Interfaces
         Task CreateMeeting(string description, DateTime startDate, DateTime endDate, string location, Guid participantRegistrationId);
         Task<List<MeetingDTO>> GetAllMeetings();
         Task ChangeParticipantStatus(Guid meetingId, string message, EMeetingParticipantStatus meetingParticipantStatus);
-        Task ChangeMeetingStatus(Guid meetingId, EMeetingParticipantStatus meetingParticipantStatus);
         Task ChangeParticipantStatusAndMeetingLocation(Guid meetingId, string message, EMeetingParticipantStatus meetingParticipantStatus, string locationName = null, int? locationId = null);
         Task<RegistrationLimitStatusResponse> IsMeetingsLimitExceeded();
         Task<List<ExhibitorTimeSlotDTO>> GetExhibitorTimeSlots(Guid exhibitorId);

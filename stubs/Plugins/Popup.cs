@@ -36,15 +36,12 @@ namespace Rg.Plugins.Popup.Events
 {
     public class PopupNavigationEventArgs : EventArgs
     {
-        public PopupNavigationEventArgs(PopupPage page, bool isAnimated)
+        public PopupNavigationEventArgs(PopupPage page)
         {
             Page = page;
-            IsAnimated = isAnimated;
         }
 
         public PopupPage Page { get; }
-
-        public bool IsAnimated { get; }
     }
 }
 
@@ -53,8 +50,6 @@ namespace Rg.Plugins.Popup.Contracts
     public interface IPopupNavigation
     {
         event EventHandler<PopupNavigationEventArgs> Pushed;
-
-        event EventHandler<PopupNavigationEventArgs> Popped;
 
         IReadOnlyList<PopupPage> PopupStack { get; }
 
@@ -89,8 +84,6 @@ namespace Rg.Plugins.Popup.Services
 
         public event EventHandler<PopupNavigationEventArgs> Pushed;
 
-        public event EventHandler<PopupNavigationEventArgs> Popped;
-
         public IReadOnlyList<PopupPage> PopupStack
         {
             get
@@ -114,7 +107,7 @@ namespace Rg.Plugins.Popup.Services
             // A shown popup belongs to the application, so App.xaml's resources and styles reach it.
             page.Parent = Application.Current;
             page.SendAppearing();
-            Pushed?.Invoke(this, new PopupNavigationEventArgs(page, animate));
+            Pushed?.Invoke(this, new PopupNavigationEventArgs(page));
             return Task.CompletedTask;
         }
 
@@ -141,7 +134,6 @@ namespace Rg.Plugins.Popup.Services
 
             page.SendDisappearing();
             page.Parent = null;
-            Popped?.Invoke(this, new PopupNavigationEventArgs(page, animate));
             return Task.CompletedTask;
         }
     }

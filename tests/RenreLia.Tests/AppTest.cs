@@ -1,11 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
 using Microsoft.AspNetCore.Builder;
 using RenreLia.PhonePlatform;
+using RenreLia.ViewModel.ChangeEvent;
+using RenreLia.ViewModel.EventContextSelection;
+using RenreLia.ViewModel.Exhibitor;
 using RenreLia.ViewModel.Login;
+using RenreLia.Views.ChangeEvent;
+using RenreLia.Views.Exhibitor;
 using Xamarin.Forms;
 using Xunit;
 
@@ -19,6 +27,9 @@ namespace RenreLia.Tests
     /// </summary>
     public abstract class AppTest : IDisposable
     {
+        /// <summary>The registration of Alice Smith, who logs in by default.</summary>
+        protected const string SmithId = "a0000000-0000-0000-0000-000000000001";
+
         private readonly WebApplication _server;
 
         static AppTest()
@@ -88,9 +99,50 @@ namespace RenreLia.Tests
             return Phone.VisiblePage;
         }
 
+        /// <summary>The element and every element under it, parents before their children.</summary>
+        protected static IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(element.LogicalChildren.SelectMany(Descendants));
+
         /// <summary>The first element under this one (itself included) of the type that matches.</summary>
         protected static T Find<T>(Element element, Func<T, bool> match = null) where T : Element =>
-            element is T found && (match == null || match(found)) ? found : element.LogicalChildren.Select(e => Find(e, match)).FirstOrDefault(e => e != null);
+            Descendants(element).OfType<T>().FirstOrDefault(found => match == null || match(found));
+
+        /// <summary>The names in the exhibitor list on screen.</summary>
+        protected static List<string> ExhibitorNames() =>
+            Phone.Invoke(() => ViewModel<ExhibitorViewModel>().Exhibitors.SelectMany(g => g).Select(e => e.Name).ToList());
+
+        /// <summary>Taps the event bar, checks the current group is ticked, and taps the named group (null: all events).</summary>
+        protected static void ChooseDataGroup(EventContextSelectionViewModel barModel, string name)
+        {
+            Phone.Invoke(() => barModel.ChangeEventContextCommand.Execute(null));
+            Phone.WaitFor(() => Phone.VisiblePage is ChangeEventPage && Phone.IsIdle);
+            var change = ViewModel<ChangeEventViewModel>();
+            Assert.Equal(new[] { "Robotics Expo", "Food Fair" }, change.VenueDataGroups.Select(g => g.VenueDataGroup.Name));
+            Assert.Equal(name != null, change.IsAnyEventSelected);
+            Assert.Same(barModel, Infrastructure.ViewModelLocator.ViewModelLocator.EventContextSelectionViewModel);
+            if (name == null)
+            {
+                Phone.Invoke(() => change.SelectAllShowCommand.Execute(null));
+            }
+            else
+            {
+                Phone.Invoke(() => Find<ListView>(Phone.VisiblePage)
+                    .NotifyRowTapped(change.VenueDataGroups.FindIndex(g => g.VenueDataGroup.Name == name), null));
+            }
+            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
+        }
+
+        /// <summary>Sends a call to the server as Smith, checks it succeeded, and returns the answer.</summary>
+        protected string Send(HttpMethod method, string path, string json)
+        {
+            var request = new HttpRequestMessage(method, ServiceUrl + path);
+            request.Headers.Add("RegistrationId", SmithId);
+            if (json != null)
+                request.Content = new StringContent(json, Encoding.UTF8, "application/json");
+            var response = new HttpClient().SendAsync(request).Result;
+            Assert.True(response.IsSuccessStatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
 
         public void Dispose()
         {

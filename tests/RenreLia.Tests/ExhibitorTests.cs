@@ -8,12 +8,10 @@ using RenreLia.Infrastructure.CustomControls;
 using RenreLia.Interfaces;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
-using RenreLia.ViewModel.ChangeEvent;
 using RenreLia.ViewModel.EventContextSelection;
 using RenreLia.ViewModel.Exhibitor;
 using RenreLia.ViewModel.FloorPlan;
 using RenreLia.ViewModel.Rating;
-using RenreLia.Views.ChangeEvent;
 using RenreLia.Views.Exhibitor;
 using Unity;
 using Xamarin.Forms;
@@ -40,8 +38,8 @@ namespace RenreLia.Tests
             Toolbar(page, "search.png");
             Assert.True(list.SearchVisible);
             Phone.Invoke(() => Find<SearchBar>(page).Text = "OCEAN");
-            Phone.WaitFor(() => Names().Count == 1 && Phone.IsIdle);
-            Assert.Equal(new[] { "Blue Ocean Foods" }, Names());
+            Phone.WaitFor(() => ExhibitorNames().Count == 1 && Phone.IsIdle);
+            Assert.Equal(new[] { "Blue Ocean Foods" }, ExhibitorNames());
         }
 
         [Fact]
@@ -55,8 +53,8 @@ namespace RenreLia.Tests
             Assert.Equal(new[] { Acme, BlueOcean }, ServerFavourites());
 
             Toolbar(page, "favoriteHeartEmpty.png");
-            Phone.WaitFor(() => Names().Count == 2 && Phone.IsIdle);
-            Assert.Equal(new[] { "Acme Robotics", "Blue Ocean Foods" }, Names());
+            Phone.WaitFor(() => ExhibitorNames().Count == 2 && Phone.IsIdle);
+            Assert.Equal(new[] { "Acme Robotics", "Blue Ocean Foods" }, ExhibitorNames());
             Assert.NotNull(Phone.Invoke(() => page.ToolbarItems.SingleOrDefault(i => ((FileImageSource)i.IconImageSource).File == "favoriteHeart.png")));
         }
 
@@ -83,12 +81,7 @@ namespace RenreLia.Tests
             Toolbar(page, "searchByProducts.png");
             Assert.Equal(AppResource.Exhibitor_SelectEvent, Phone.Alerts.Last().Message);
 
-            var bar = (EventContextSelectionViewModel)Phone.Invoke(() => Find<EventContextSelection>(page).BindingContext);
-            Phone.Invoke(() => bar.ChangeEventContextCommand.Execute(null));
-            Phone.WaitFor(() => Phone.VisiblePage is ChangeEventPage && Phone.IsIdle);
-            var groups = ViewModel<ChangeEventViewModel>().VenueDataGroups;
-            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(groups.FindIndex(g => g.VenueDataGroup.Name == "Robotics Expo"), null));
-            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
+            ChooseDataGroup((EventContextSelectionViewModel)Phone.Invoke(() => Find<EventContextSelection>(page).BindingContext), "Robotics Expo");
 
             Toolbar(page, "searchByProducts.png");
             Phone.WaitFor(() => Phone.VisiblePage is FilterByProductsPage && Phone.IsIdle);
@@ -97,7 +90,7 @@ namespace RenreLia.Tests
             Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(2, null));
             Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
 
-            Assert.Equal(new[] { "Cloud Nine Software" }, Names());
+            Assert.Equal(new[] { "Cloud Nine Software" }, ExhibitorNames());
         }
 
         [Fact]
@@ -109,7 +102,7 @@ namespace RenreLia.Tests
             var list = ViewModel<ExhibitorViewModel>();
             Assert.True(list.MeetupExhibitors);
             Assert.False(list.ShowFavouriteExhibitorsFilter);
-            Assert.Equal(new[] { "Acme Robotics", "Cloud Nine Software" }, Names());
+            Assert.Equal(new[] { "Acme Robotics", "Cloud Nine Software" }, ExhibitorNames());
         }
 
         [Fact]
@@ -196,12 +189,7 @@ namespace RenreLia.Tests
             Phone.WaitFor(() => Phone.IsIdle);
         }
 
-        private static List<string> Names() => Phone.Invoke(() => ViewModel<ExhibitorViewModel>().Exhibitors.SelectMany(g => g).Select(e => e.Name).ToList());
-
         private List<Guid> ServerFavourites() => JsonConvert.DeserializeObject<List<Guid>>(new HttpClient()
-            .GetStringAsync(ServiceUrl + "Exhibitor/GetFavouriteExhibitorsForRegistration/a0000000-0000-0000-0000-000000000001").Result).OrderBy(id => id).ToList();
-
-        private static T Find<T>(Element element, Func<T, bool> match = null) where T : Element =>
-            element is T found && (match == null || match(found)) ? found : element.LogicalChildren.Select(child => Find(child, match)).FirstOrDefault(f => f != null);
+            .GetStringAsync(ServiceUrl + "Exhibitor/GetFavouriteExhibitorsForRegistration/" + SmithId).Result).OrderBy(id => id).ToList();
     }
 }

@@ -1,21 +1,16 @@
-using System.Collections.Generic;
 using System.Linq;
 using Plugin.Messaging;
 using RenreLia.Infrastructure.CustomControls;
 using RenreLia.Model.PushNotifications;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
-using RenreLia.ViewModel.ChangeEvent;
 using RenreLia.ViewModel.CustomControls;
 using RenreLia.ViewModel.CustomPage;
 using RenreLia.ViewModel.EventContextSelection;
 using RenreLia.ViewModel.EventInfo;
-using RenreLia.ViewModel.Exhibitor;
 using RenreLia.ViewModel.PushNotification;
-using RenreLia.Views.ChangeEvent;
 using RenreLia.Views.CustomPage;
 using RenreLia.Views.EventInfo;
-using RenreLia.Views.Exhibitor;
 using RenreLia.Views.Poll;
 using RenreLia.Views.PushNotification;
 using Xamarin.Forms;
@@ -25,8 +20,6 @@ namespace RenreLia.Tests
 {
     public class InfoTests : AppTest
     {
-        private const string SmithId = "a0000000-0000-0000-0000-000000000001";
-
         [Fact]
         public void NotificationsShowNewestFirstAndALongOneExpandsOnATap()
         {
@@ -158,33 +151,6 @@ namespace RenreLia.Tests
             Assert.Equal(3, ExhibitorNames().Count);
             Assert.Equal(AppResource.EventSelection_SelectedAllEvents.ToUpper(), barModel.SelectedEvent);
         }
-
-        /// <summary>Taps the bar, checks the current group is ticked, and taps the named group (null: all events).</summary>
-        private static void ChooseDataGroup(EventContextSelectionViewModel barModel, string name)
-        {
-            Phone.Invoke(() => barModel.ChangeEventContextCommand.Execute(null));
-            Phone.WaitFor(() => Phone.VisiblePage is ChangeEventPage && Phone.IsIdle);
-            var change = ViewModel<ChangeEventViewModel>();
-            Assert.Equal(new[] { "Robotics Expo", "Food Fair" }, change.VenueDataGroups.Select(g => g.VenueDataGroup.Name));
-            Assert.Equal(name != null, change.IsAnyEventSelected);
-            Assert.Same(barModel, Infrastructure.ViewModelLocator.ViewModelLocator.EventContextSelectionViewModel);
-            if (name == null)
-            {
-                Phone.Invoke(() => change.SelectAllShowCommand.Execute(null));
-            }
-            else
-            {
-                Phone.Invoke(() => Find<ListView>(Phone.VisiblePage)
-                    .NotifyRowTapped(change.VenueDataGroups.FindIndex(g => g.VenueDataGroup.Name == name), null));
-            }
-            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
-        }
-
-        private static List<string> ExhibitorNames() =>
-            ViewModel<ExhibitorViewModel>().Exhibitors.SelectMany(g => g).Select(e => e.Name).ToList();
-
-        private static T Find<T>(Element element) where T : Element =>
-            element as T ?? element.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
 
         private static CollectionView Collection(Page page) => Find<CollectionView>(page);
 

@@ -23,7 +23,7 @@ namespace RenreLia.Tests
 {
     public class MeetupTests : AppTest
     {
-        private const string SmithId = "a0000000-0000-0000-0000-000000000001", JonesId = "a0000000-0000-0000-0000-000000000002";
+        private const string JonesId = "a0000000-0000-0000-0000-000000000002";
 
         [Fact]
         public void MyMeetingsAreListedByStartAndFiltered()
@@ -258,8 +258,5 @@ namespace RenreLia.Tests
 
         private void Post(string path, object body) =>
             Assert.True(new HttpClient().PostAsync(ServiceUrl + path, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
-
-        private static T Find<T>(Element element) where T : Element =>
-            element as T ?? element.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
     }
 }

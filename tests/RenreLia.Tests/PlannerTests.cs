@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using Plugin.Connectivity;
 using RenreLia.Infrastructure.CustomPages;
 using RenreLia.PhonePlatform;
@@ -22,7 +21,6 @@ namespace RenreLia.Tests
 {
     public class PlannerTests : AppTest
     {
-        private const string SmithId = "a0000000-0000-0000-0000-000000000001";
 
         [Fact]
         public void PlannerGroupsBookedSeminarsAndMeetingsByDayAndOpensThem()
@@ -137,11 +135,5 @@ namespace RenreLia.Tests
         /// <summary>Green invites Smith to a half-hour meeting.</summary>
         private void Invite(string start) =>
             Send(HttpMethod.Post, "Meetup/Post", $"{{\"CreatedBy\":\"a0000000-0000-0000-0000-000000000004\",\"ParticipantRegistrationId\":\"{SmithId}\",\"StartTime\":\"{start}\",\"EndTime\":\"{DateTime.Parse(start).AddMinutes(30):s}\",\"Description\":\"Late chat\"}}");
-
-        private void Send(HttpMethod method, string path, string json)
-        {
-            var request = new HttpRequestMessage(method, ServiceUrl + path) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
-            Assert.True(new HttpClient().SendAsync(request).Result.IsSuccessStatusCode);
-        }
     }
 }

@@ -96,7 +96,5 @@ namespace RenreLia.Tests
         private static List<CheckBox> CheckBoxes(Page page) => Phone.Invoke(() => Descendants(page.FindByName<StackLayout>("QuestionsLayout")).OfType<CheckBox>().ToList());
 
         private static List<Label> Labels(Page page) => Descendants(page.FindByName<StackLayout>("QuestionsLayout")).OfType<Label>().ToList();
-
-        private static IEnumerable<View> Descendants(Layout<View> layout) => layout.Children.SelectMany(c => new[] { c }.Concat(c is Layout<View> l ? Descendants(l) : Enumerable.Empty<View>()));
     }
 }

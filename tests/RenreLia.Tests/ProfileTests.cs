@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using Newtonsoft.Json;
 using Plugin.Media;
 using RenreLia.Model.Registrations;
@@ -17,7 +16,6 @@ namespace RenreLia.Tests
 {
     public class ProfileTests : AppTest
     {
-        private const string SmithId = "a0000000-0000-0000-0000-000000000001";
 
         [Fact]
         public void EditedNameAndPhotoAreSavedAndShownInTheMenuHeader()
@@ -102,14 +100,5 @@ namespace RenreLia.Tests
         private static StackLayout Header() => (StackLayout)Master.MenuPage.UserFirstNameLabel.Parent.Parent.Parent;
 
         private RegistrationDTO ServerRegistration() => JsonConvert.DeserializeObject<RegistrationDTO>(Send(HttpMethod.Get, "EventRegistration/GetCurrentEventRegistraiton", null));
-
-        private string Send(HttpMethod method, string path, string json)
-        {
-            var request = new HttpRequestMessage(method, ServiceUrl + path);
-            request.Headers.Add("RegistrationId", SmithId);
-            if (json != null)
-                request.Content = new StringContent(json, Encoding.UTF8, "application/json");
-            return new HttpClient().SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
     }
 }

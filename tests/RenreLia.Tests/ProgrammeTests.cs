@@ -31,8 +31,6 @@ namespace RenreLia.Tests
 {
     public class ProgrammeTests : AppTest
     {
-        private const string SmithId = "a0000000-0000-0000-0000-000000000001";
-
         [Fact]
         public void ProgrammeShowsEachDaysSeminarsByStartTimeAndPagesThroughTheDays()
         {
@@ -115,24 +113,6 @@ namespace RenreLia.Tests
             Phone.WaitFor(() => Phone.VisiblePage is SeminarPage && Phone.IsIdle);
             Assert.Equal(("Room 2", null), (programme.SeminarTheatre.Name, programme.SeminarTracks));
             ShowsDays(programme, "Robots in Practice");
-        }
-
-        [Fact]
-        public void TagFilterShowsSeminarsWithATickedTag()
-        {
-            OpenProgramme();
-            var programme = ViewModel<ProgramViewModel>();
-
-            Phone.Invoke(() => programme.ToggleSearchByTagCommand.Execute(null));
-            Phone.WaitFor(() => Phone.TopPopup is SearchByTagPage && Phone.IsIdle);
-            var popup = (SearchByTagPage)Phone.TopPopup;
-            var tags = (SearchByTagViewModel)Phone.Invoke(() => popup.BindingContext);
-            Assert.Equal(new[] { "Beginner", "Advanced", "Keynote" }, tags.Tags.Select(t => t.Name));
-            Phone.Invoke(() => tags.Tags.Single(t => t.Name == "Keynote").Selected = true);
-            Phone.Invoke(() => tags.SubmitCommand.Execute(popup));
-            Phone.WaitFor(() => Phone.TopPopup == null && Phone.IsIdle);
-
-            ShowsDays(programme, "Opening Keynote", "Closing Panel");
         }
 
         [Fact]
@@ -361,8 +341,5 @@ namespace RenreLia.Tests
 
             public Task<int> SaveOrRemoveReaction(int questionId) => _service.SaveOrRemoveReaction(questionId);
         }
-
-        private static T Find<T>(Element element, Func<T, bool> match = null) where T : Element =>
-            element is T found && (match == null || match(found)) ? found : element.LogicalChildren.Select(e => Find(e, match)).FirstOrDefault(e => e != null);
     }
 }

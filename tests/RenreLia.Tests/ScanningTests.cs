@@ -22,7 +22,6 @@ namespace RenreLia.Tests
 {
     public class ScanningTests : AppTest
     {
-        private const string SmithId = "a0000000-0000-0000-0000-000000000001";
         private const string AcmeId = "b0000000-0000-0000-0000-000000000001";
 
         [Fact]
@@ -39,7 +38,7 @@ namespace RenreLia.Tests
             Phone.WaitFor(() => list.Exhibitors.Count == 2);
             Assert.Contains(ServerCollected(), e => (string)e["ExhibitorId"] == AcmeId);
 
-            Phone.Invoke(() => ((ListView)Find(Phone.VisiblePage, e => e is ListView)).NotifyRowTapped(list.Exhibitors.FindIndex(e => e.ExhibitorName == "Acme Robotics"), null));
+            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(list.Exhibitors.FindIndex(e => e.ExhibitorName == "Acme Robotics"), null));
             Phone.WaitFor(() => Phone.VisiblePage is ExhibitorDetailsPage && Phone.IsIdle);
         }
 
@@ -149,21 +148,18 @@ namespace RenreLia.Tests
         }
 
         /// <summary>The value of the QR code the page on screen draws.</summary>
-        private static string ShownCode() => Phone.Invoke(() => ((ZXingBarcodeImageView)Find(Phone.VisiblePage, e => e is ZXingBarcodeImageView)).BarcodeValue);
+        private static string ShownCode() => Phone.Invoke(() => Find<ZXingBarcodeImageView>(Phone.VisiblePage).BarcodeValue);
 
         /// <summary>Drags the top card sideways by dx and lets it go.</summary>
         private static void Swipe(double dx) => Phone.Invoke(() =>
         {
-            var stack = (CardStackView)Find(Phone.VisiblePage, e => e is CardStackView);
+            var stack = Find<CardStackView>(Phone.VisiblePage);
             var card = stack.Content;
             IPanGestureController pan = card.GestureRecognizers.OfType<PanGestureRecognizer>().Single();
             pan.SendPanStarted(card, 1);
             pan.SendPan(card, dx, 0, 1);
             pan.SendPanCompleted(card, 1);
         });
-
-        private static Element Find(Element element, System.Func<Element, bool> match) =>
-            match(element) ? element : element.LogicalChildren.Select(c => Find(c, match)).FirstOrDefault(e => e != null);
 
         private JArray ServerCollected() =>
             JArray.Parse(new HttpClient().GetStringAsync($"{ServiceUrl}ContentCollect/GetAll?registrationId={SmithId}").Result);

@@ -9,9 +9,6 @@ namespace RenreLia.Infrastructure.RestApi
             where Response : class;
         Task<TResponse> PutAsync<TResponse, Request>(string endpointName, Request request, bool includeLiveLeadsToken = false)
             where TResponse : class;
-        Task<RestResult<Response>> PutAsyncWithDetails<Response, Request>(string endpointName, Request request, bool includeLiveLeadsToken = false)
-            where Response : class;
-        Task<RestResult<TResponse>> GetAsyncWithDetails<TResponse>(string endpointName, ERestServiceType serviceType = ERestServiceType.DefaultService);
         Task<TResponse> GetAsync<TResponse>(string endpointName, ERestServiceType serviceType = ERestServiceType.DefaultService);
     }
 }

@@ -175,7 +175,6 @@ namespace RenreLia.ViewModel.Programme
                 await _offlineSyncManager.SyncEntities(_seminarService);
                 await _offlineSyncManager.SyncEntities(_seminarTrackService);
                 await _offlineSyncManager.SyncEntities(_seminarTheatreService);
-                await _offlineSyncManager.SyncEntities(_tagService);
                 await _trackingService.SaveUserActivityTracking(ETrackingTypeDTO.SeminarList);
             }
         }

@@ -88,7 +88,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
             propertyName: "DefaultOverlayTopText",
             returnType: typeof(string),
-            declaringType: typeof(ScannerPage),
+            declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
             defaultValue: string.Empty, defaultBindingMode: BindingMode.OneWay);
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
              propertyName: "DefaultOverlayBottomText",
              returnType: typeof(string),
-             declaringType: typeof(ScannerPage),
+             declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
              defaultValue: string.Empty, defaultBindingMode: BindingMode.OneWay);
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
              propertyName: "DefaultOverlayShowFlashButton",
              returnType: typeof(bool),
-             declaringType: typeof(ScannerPage),
+             declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
              defaultValue: false, defaultBindingMode: BindingMode.OneWay);
 
 
@@ -215,7 +215,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
             propertyName: "IsTorchOn",
             returnType: typeof(bool),
-            declaringType: typeof(ScannerPage),
+            declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
             defaultValue: default(bool), defaultBindingMode: BindingMode.OneWay);
 
         public bool IsTorchOn
@@ -228,7 +228,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
             propertyName: "IsAnalyzing",
             returnType: typeof(bool),
-            declaringType: typeof(ScannerPage),
+            declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
             defaultValue: default(bool), defaultBindingMode: BindingMode.OneWay);
 
 
@@ -242,7 +242,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
             propertyName: "IsScanning",
             returnType: typeof(bool),
-            declaringType: typeof(ScannerPage),
+            declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
             defaultValue: default(bool), defaultBindingMode: BindingMode.OneWay);
 
         public bool IsScanning
@@ -255,7 +255,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
             propertyName: "HasTorch",
             returnType: typeof(bool),
-            declaringType: typeof(ScannerPage),
+            declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
             defaultValue: default(bool), defaultBindingMode: BindingMode.OneWay);
 
         public bool HasTorch
@@ -268,7 +268,7 @@ namespace RenreLia.Views.Scanner
             BindableProperty.Create(
             propertyName: "Result",
             returnType: typeof(ZXing.Result),
-            declaringType: typeof(ScannerPage),
+            declaringType: typeof(Infrastructure.CustomPages.ZXingScannerPageCustom),
             defaultValue: default(ZXing.Result), defaultBindingMode: BindingMode.OneWay);
 
         public ZXing.Result Result

@@ -79,19 +79,6 @@ namespace RenreLia.Server.Endpoints
             });
             app.Put(store, "Meetup/ChangeParticipantStatus", (context, body) => ChangeStatus(store, body));
             app.Put(store, "Meetup/ChangeParticipantStatusAndMeetingLocation", (context, body) => ChangeStatus(store, body));
-            app.Put(store, "Meetup/ChangeMeetingStatus", (context, body) =>
-            {
-                var meeting = store.Find("Meetings", "MeetingId", body["MeetingId"]);
-                if (meeting == null)
-                {
-                    return Results.NotFound();
-                }
-                foreach (var participant in meeting["Participants"].AsArray())
-                {
-                    participant["Status"] = body["MeetingParticipantStatus"]?.DeepClone();
-                }
-                return Results.NoContent();
-            });
             app.Get(store, "Attendee/GetAllAttendees", (context, body) =>
             {
                 // The registrations whose badge type the caller's badge type may invite, the caller left out.

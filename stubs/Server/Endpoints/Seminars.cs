@@ -1,4 +1,4 @@
-// Stands in for the event platform's programme calls: seminars, speakers, tags, tracks, theatres, bookings, favourites, ratings and Q&A.
+// Stands in for the event platform's programme calls: seminars, speakers, tags, tracks, theatres, bookings, ratings and Q&A.
 using System.Text.Json.Nodes;
 
 namespace RenreLia.Server.Endpoints
@@ -12,16 +12,6 @@ namespace RenreLia.Server.Endpoints
             app.Get(store, "Tag/GetAll", (context, body) => Api.List(store, context, "Tags"));
             app.Get(store, "SeminarTrack/GetAll", (context, body) => Api.List(store, context, "Tracks"));
             app.Get(store, "SeminarTheatre/GetAll", (context, body) => Api.List(store, context, "Theatres"));
-            app.Post(store, "Seminar/SaveFavouriteSeminarsForRegistration", (context, body) =>
-            {
-                var registrationId = body["RegistrationId"]?.ToString();
-                store.Remove("FavouriteSeminars", row => Api.Eq(row["RegistrationId"], registrationId));
-                foreach (var id in body["Seminars"]?.AsArray() ?? new JsonArray())
-                {
-                    store["FavouriteSeminars"].Add(new JsonObject { ["RegistrationId"] = registrationId, ["SeminarId"] = id.ToString() });
-                }
-                return Results.NoContent();
-            });
             app.Post(store, "Seminar/AddSeminarBooking", (context, body) =>
             {
                 var seminarId = body["SeminarId"]?.ToString();
@@ -52,7 +42,6 @@ namespace RenreLia.Server.Endpoints
                 ["SeminarFullyBooked"] = FullyBooked(store, Api.Query(context, "seminarId"))
             }));
             app.Get(store, "Seminar/CheckIfRegistrationBookingsLimitExceeded", (context, body) => Api.Json(LimitExceeded(store, Api.Query(context, "eventRegistrationId"))));
-            app.Get(store, "Seminar/CheckIfSeminarFullyBooked", (context, body) => Api.Json(FullyBooked(store, Api.Query(context, "seminarId"))));
             app.Get(store, "Seminar/GetAllSeminarBookings", (context, body) => Api.Json(Booked(store, Api.Query(context, "eventRegistrationId"))
                 .Select(booking => store.Find("Seminars", "Id", booking["SeminarId"])).Where(seminar => seminar != null)
                 .Select(seminar => new JsonObject

@@ -25,8 +25,8 @@ namespace RenreLia.ViewModel.Meetup.VisitorToExhibitor
         private bool _isErrorVisible;
 
         /// <summary>
-        /// Passes requireConnection false to the base; InitViewModel does its own connectivity
-        /// check instead.
+        /// Passes showIndicator false to the base, so InitViewModel runs without the loading
+        /// indicator; it does its own connectivity check.
         /// </summary>
         public ArrangeMeetingViewModel(IConfigurationService configurationService, ISessionManager sessionManager, INavigationManager navigationManager, IMeetupService meetupService) : base(configurationService, sessionManager,false)
         {
