@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using Microsoft.AspNetCore.Builder;
 using RenreLia.PhonePlatform;
+using RenreLia.Resources;
 using RenreLia.ViewModel.ChangeEvent;
 using RenreLia.ViewModel.EventContextSelection;
 using RenreLia.ViewModel.Exhibitor;
@@ -110,6 +111,17 @@ namespace RenreLia.Tests
         /// <summary>The names in the exhibitor list on screen.</summary>
         protected static List<string> ExhibitorNames() =>
             Phone.Invoke(() => ViewModel<ExhibitorViewModel>().Exhibitors.SelectMany(g => g).Select(e => e.Name).ToList());
+
+        /// <summary>Opens the exhibitor list from the menu and taps the named exhibitor.</summary>
+        protected static ExhibitorDetailsViewModel OpenExhibitorDetails(string name)
+        {
+            OpenMenu(AppResource.Home_ExhibitorsList);
+            var groups = ViewModel<ExhibitorViewModel>().Exhibitors.ToList();
+            var group = groups.FindIndex(g => g.Any(e => e.Name == name));
+            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(group, groups[group].ToList().FindIndex(e => e.Name == name), null));
+            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorDetailsPage && Phone.IsIdle);
+            return ViewModel<ExhibitorDetailsViewModel>();
+        }
 
         /// <summary>Taps the event bar, checks the current group is ticked, and taps the named group (null: all events).</summary>
         protected static void ChooseDataGroup(EventContextSelectionViewModel barModel, string name)

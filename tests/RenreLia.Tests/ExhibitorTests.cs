@@ -62,7 +62,7 @@ namespace RenreLia.Tests
         public void ARemovedFavouriteIsNoLongerPostedNorListed()
         {
             LogIn();
-            var details = OpenDetails("Blue Ocean Foods");
+            var details = OpenExhibitorDetails("Blue Ocean Foods");
             Assert.True(details.Exhibitor.Profile.IsFavourite);
 
             Phone.Invoke(() => details.RemoveFavouriteCommand.Execute(null));
@@ -112,7 +112,7 @@ namespace RenreLia.Tests
             OpenMenu(AppResource.Home_MeetTheBuyer);
             Assert.Equal("MasterPage > NavigationPage > FunctionalityNotAvailablePage", Phone.Describe());
 
-            Assert.False(OpenDetails("Acme Robotics").EnableVisitorToExhibitorMeetings);
+            Assert.False(OpenExhibitorDetails("Acme Robotics").EnableVisitorToExhibitorMeetings);
 
             CrossConnectivity.Current.IsConnected = false;
             try
@@ -130,7 +130,7 @@ namespace RenreLia.Tests
         public void DetailsRatingIsPostedAndKeptAndTheWebsiteOpens()
         {
             LogIn();
-            var details = OpenDetails("Acme Robotics");
+            var details = OpenExhibitorDetails("Acme Robotics");
             Assert.True(details.EnableExhibitorsRating);
 
             Phone.Invoke(() => details.OpenReviewCommand.Execute(null));
@@ -167,16 +167,6 @@ namespace RenreLia.Tests
 
             Assert.True(navigating.Cancel);
             Assert.Equal("Blue Ocean Foods", ViewModel<ExhibitorDetailsViewModel>().Exhibitor.Name);
-        }
-
-        private static ExhibitorDetailsViewModel OpenDetails(string name)
-        {
-            OpenMenu(AppResource.Home_ExhibitorsList);
-            var groups = ViewModel<ExhibitorViewModel>().Exhibitors.ToList();
-            var group = groups.FindIndex(g => g.Any(e => e.Name == name));
-            Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(group, groups[group].ToList().FindIndex(e => e.Name == name), null));
-            Phone.WaitFor(() => Phone.VisiblePage is ExhibitorDetailsPage && Phone.IsIdle);
-            return ViewModel<ExhibitorDetailsViewModel>();
         }
 
         /// <summary>The list's cell for the row, as the list's renderer makes it.</summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using Newtonsoft.Json;
 using RenreLia.Model.Meetup;
 using RenreLia.PhonePlatform;
@@ -43,7 +42,7 @@ namespace RenreLia.Tests
         {
             LogIn();
             var meetups = OpenMeetups();
-            Post("Meetup/Post", new { CreatedBy = "a0000000-0000-0000-0000-000000000004", ParticipantRegistrationId = SmithId, StartTime = "2026-12-15T12:00:00", EndTime = "2026-12-15T12:30:00" });
+            Send(HttpMethod.Post, "Meetup/Post", JsonConvert.SerializeObject(new { CreatedBy = "a0000000-0000-0000-0000-000000000004", ParticipantRegistrationId = SmithId, StartTime = "2026-12-15T12:00:00", EndTime = "2026-12-15T12:30:00" }));
 
             Phone.Invoke(() => Find<RefreshView>(Phone.VisiblePage).IsRefreshing = true);
             Phone.WaitFor(() => !meetups.IsRefreshing && Phone.IsIdle);
@@ -160,7 +159,7 @@ namespace RenreLia.Tests
         [Fact]
         public void TheMeetingsLimitStopsNewInvitations()
         {
-            Post("Meetup/Post", new { CreatedBy = JonesId, ParticipantRegistrationId = "a0000000-0000-0000-0000-000000000004", StartTime = "2026-12-15T12:00:00", EndTime = "2026-12-15T12:30:00" });
+            Send(HttpMethod.Post, "Meetup/Post", JsonConvert.SerializeObject(new { CreatedBy = JonesId, ParticipantRegistrationId = "a0000000-0000-0000-0000-000000000004", StartTime = "2026-12-15T12:00:00", EndTime = "2026-12-15T12:30:00" }));
             LogIn("Jones", "JONES2");
 
             TapAttendee(OpenAttendees(), "Alice Smith");
@@ -237,15 +236,7 @@ namespace RenreLia.Tests
         /// <summary>Taps Acme Robotics in the exhibitor list and Arrange meeting on its details.</summary>
         private static ToExhibitor.ArrangeMeetingViewModel OpenExhibitorArrangeMeeting()
         {
-            if (!(Phone.VisiblePage is ExhibitorDetailsPage))
-            {
-                OpenMenu(AppResource.Home_ExhibitorsList);
-                var groups = ViewModel<ExhibitorViewModel>().Exhibitors;
-                var group = groups.ToList().FindIndex(g => g.Any(e => e.Name == "Acme Robotics"));
-                Phone.Invoke(() => Find<ListView>(Phone.VisiblePage).NotifyRowTapped(group, groups[group].ToList().FindIndex(e => e.Name == "Acme Robotics"), null));
-                Phone.WaitFor(() => Phone.VisiblePage is ExhibitorDetailsPage && Phone.IsIdle);
-            }
-            var details = ViewModel<ExhibitorDetailsViewModel>();
+            var details = Phone.VisiblePage is ExhibitorDetailsPage ? ViewModel<ExhibitorDetailsViewModel>() : OpenExhibitorDetails("Acme Robotics");
             Assert.True(details.EnableVisitorToExhibitorMeetings);
             Phone.Invoke(() => details.NavigateToArrangeMeetingCommand.Execute(null));
             Phone.WaitFor(() => ViewModel<ToExhibitor.ArrangeMeetingViewModel>()?.TimeSlots != null && Phone.IsIdle);
@@ -255,8 +246,5 @@ namespace RenreLia.Tests
         private MeetingDTO ServerMeeting(string recipientId) =>
             JsonConvert.DeserializeObject<List<MeetingDTO>>(new HttpClient().GetStringAsync(ServiceUrl + "Meetup/GetAll?recipientId=" + recipientId).Result)
                 .Single(m => m.MeetingId == new Guid("f3000000-0000-0000-0000-000000000001"));
-
-        private void Post(string path, object body) =>
-            Assert.True(new HttpClient().PostAsync(ServiceUrl + path, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
     }
 }
