@@ -33,6 +33,8 @@ namespace RenreLia
             await _homePageViewModel.BuildHomePage();
             await _homePageViewModel.GetNumberOfPendingMeetings();
             menu.RowDefinitions = _homePageViewModel.Rows;
+            // The entries are built anew on each appearing, so the previous ones are removed first.
+            menu.Children.Clear();
             foreach (var homePageMenuEntry in _homePageViewModel.HomePageMenuEntries)
             {
                 menu.Children.Add(homePageMenuEntry);

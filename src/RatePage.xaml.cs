@@ -45,6 +45,7 @@ namespace RenreLia
         /// </summary>
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             var bindingContext = BindingContext as RatePageViewModel;
 
             if (bindingContext != null)

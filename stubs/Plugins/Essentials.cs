@@ -46,7 +46,8 @@ namespace Xamarin.Essentials
 
         public static Task<bool> TryOpenAsync(string uri)
         {
-            OpenedUris.Add(uri);
+            // Like the phone, a text that is no absolute URI throws.
+            OpenedUris.Add(new Uri(uri).OriginalString);
             return Task.FromResult(true);
         }
     }

@@ -51,6 +51,11 @@ namespace RenreLia.Tests
             TapRedirect(list.PushNotifications[1]);
             Assert.Equal("https://expo.example/survey?registrationId=", Xamarin.Essentials.Launcher.OpenedUris.Last());
 
+            // A link that is no absolute address opens nothing.
+            list.PushNotifications[1].RedirectUrl = "expo.example/survey";
+            TapRedirect(list.PushNotifications[1]);
+            Assert.Single(Xamarin.Essentials.Launcher.OpenedUris);
+
             TapRedirect(list.PushNotifications[0]);
             Phone.WaitFor(() => Phone.VisiblePage is PollPage);
         }

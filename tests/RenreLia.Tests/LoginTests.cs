@@ -76,6 +76,11 @@ namespace RenreLia.Tests
 
             Phone.Invoke(() => exhibitor.Command.Execute(exhibitor.PageToOpen));
             Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage);
+
+            // Back on the home page, the tiles are placed once more, not added to the old ones.
+            Phone.Invoke(() => Phone.VisiblePage.Navigation.PopAsync());
+            Phone.WaitFor(() => Phone.VisiblePage is HomePage && Phone.IsIdle);
+            Assert.Equal(8, Phone.Invoke(() => Find<Grid>(Phone.VisiblePage).Children.Count));
         }
 
         [Fact]

@@ -219,6 +219,14 @@ namespace RenreLia.Tests
 
             TapRow(0);
             Assert.Equal((1, false), (qa.Questions[0].Reactions, qa.Questions[0].Reacted));
+
+            // Back on the page after another page was shown over it, the timer refreshes again.
+            Phone.Invoke(() => Phone.VisiblePage.Navigation.PushAsync(new ContentPage()));
+            Phone.WaitFor(() => Phone.IsIdle);
+            Phone.Invoke(() => Phone.VisiblePage.Navigation.PopAsync());
+            Phone.WaitFor(() => Phone.VisiblePage is QAPage && Phone.IsIdle);
+            Send(HttpMethod.Post, "QA/SendQuestion", "{\"Message\":\"Is there a recording?\",\"SeminarId\":\"c0000000-0000-0000-0000-000000000001\"}");
+            Phone.WaitFor(() => qa.Questions.Count == 4, 10000);
             Phone.Invoke(() => Phone.VisiblePage.Navigation.PopAsync());
         }
 

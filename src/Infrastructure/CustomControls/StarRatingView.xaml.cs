@@ -36,7 +36,7 @@ namespace RenreLia.Infrastructure.CustomControls
             // Order must match the grid columns: index i is star i+1, which SetNumberOfFilledStars
             // relies on.
             _starsImages = new List<Image> {img1, img2, img3, img4, img5};
-            SetNumberOfFilledStars(0);
+            SetNumberOfFilledStars(Rating);
 
             var tappedToRateTheSeconStarGestureRecognizer = new TapGestureRecognizer();
             tappedToRateTheSeconStarGestureRecognizer.Tapped += (s, e) =>

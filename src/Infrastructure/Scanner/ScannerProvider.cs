@@ -71,10 +71,19 @@ namespace RenreLia.Infrastructure.Scanner
             scanPage.OnScanResult += (result) => {
                 scanPage.IsScanning = false;          
                 
-                Contact contact = JsonConvert.DeserializeObject<Contact>(result.Text);
+                // A code that holds no contact is not saved; the scanner still closes.
+                Contact contact = null;
+                try
+                {
+                    contact = JsonConvert.DeserializeObject<Contact>(result.Text);
+                }
+                catch (JsonException)
+                {
+                }
 
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() => {
-                    _phoneContactService.SaveToPhoneContacts(contact);
+                    if (contact != null)
+                        _phoneContactService.SaveToPhoneContacts(contact);
                     navigation.PopModalAsync();
                 });
             };

@@ -29,6 +29,7 @@ namespace RenreLia.Views.CustomPage
         // OnBinding Context chnaged is used to wait until the binding has be done.
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             // The html content is passed to the view model only when the page was created with it.
             if(BindingContext is CustomPageViewModel && !string.IsNullOrEmpty(HtmlContent))
             {

@@ -31,6 +31,7 @@ namespace RenreLia.Views.EventInfo
                 {
                     Icon = new FileImageSource() { File = "sync64.png" },
                     Text = RenreLia.Resources.AppResource.Global_Refresh,
+                    Command = (BindingContext as EventInfoViewModel)?.RefreshCommand
                 });
             }
             // Two spans are used so that only the event name is bold. A null name gives an empty

@@ -36,6 +36,7 @@ namespace RenreLia.Views.FloorPlan
         /// </summary>
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             if (BindingContext is FloorPlanViewModel vm)
             {
                 vm.StandNumber = _standNumber;

@@ -41,6 +41,7 @@ namespace RenreLia.Views.Meetup
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             if (BindingContext is ChangeMeetingStatusViewModel vm)
             {
                 vm.MeetingParticipantStatus = _meetingParticipantStatus;

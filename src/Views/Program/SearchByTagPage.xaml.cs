@@ -41,6 +41,7 @@ namespace RenreLia.Views.Program
         /// </summary>
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             if (BindingContext is SearchByTagViewModel)
             {
                 (BindingContext as SearchByTagViewModel).ProgrammeViewModel = _programViewModel;

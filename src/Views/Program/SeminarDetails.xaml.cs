@@ -49,6 +49,7 @@ namespace RenreLia.Views.Program
         /// </summary>
         protected override async void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             var seminarVM = BindingContext as SeminarDetailsViewModel;
 
             if (seminarVM != null)
@@ -59,7 +60,6 @@ namespace RenreLia.Views.Program
                 seminarVM.InitializeSpeakers();
                 await seminarVM.SaveRegistrationActivity();
             }
-            base.OnBindingContextChanged();
         }
 
         #endregion

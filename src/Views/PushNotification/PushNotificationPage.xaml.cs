@@ -47,10 +47,10 @@ namespace RenreLia.Views.PushNotification
             var notificationTypeLabel = (Label)grid.Children[4];
             var notificationLinkLabel = (Label)grid.Children[5];
 
-            // A non-empty link wins over the type. An ill-formed link does nothing.
+            // A non-empty link wins over the type. A link that is no absolute address does nothing.
             if (!string.IsNullOrEmpty(notificationLinkLabel.Text))
             {
-                if ((Uri.IsWellFormedUriString(notificationLinkLabel.Text, UriKind.RelativeOrAbsolute)))
+                if ((Uri.IsWellFormedUriString(notificationLinkLabel.Text, UriKind.Absolute)))
                 {
                     #region URL
 

@@ -16,9 +16,15 @@ namespace RenreLia.Views.QA
         }
 
         /// <summary>
-        /// The refresh timer is stopped here and started again on rebinding, so it runs only while
-        /// the page is shown.
+        /// The refresh timer is stopped here and started again when the page appears, so it runs
+        /// only while the page is shown.
         /// </summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            (BindingContext as QAViewModel).Ticker._dispatcherTimer.Start();
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
@@ -44,7 +50,6 @@ namespace RenreLia.Views.QA
                 // The page's seminar id is pushed into each QAViewModel it is bound to, before the
                 // refresh timer starts, so ticks work on this seminar.
                 viewModel.SeminarId = _seminarId;
-                viewModel.Ticker._dispatcherTimer.Start();
             }
             base.OnBindingContextChanged();
         }

@@ -43,6 +43,7 @@ namespace RenreLia.Views.Scanner
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             if (BindingContext is SearchByTagViewModel)
             {
                 (BindingContext as SearchByTagViewModel).ProgrammeViewModel = _programViewModel;

@@ -21,8 +21,8 @@ namespace RenreLia.Views.Chat.CustomCells
         }
 
         /// <summary>
-        /// Items that are not a MessageDTO get no template. Every message gets the incoming
-        /// template.
+        /// Items that are not a MessageDTO get no template. The user's own messages get the outgoing
+        /// template, the others the incoming one.
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
@@ -30,7 +30,7 @@ namespace RenreLia.Views.Chat.CustomCells
 
             if (messageDto == null) return null;
 
-            return incomingDataTemplate;
+            return messageDto.FromUserId == _sessionManager.Registration?.RegistrationId ? outgoingDataTemplate : incomingDataTemplate;
         }
     }
 }
