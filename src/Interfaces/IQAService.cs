@@ -8,11 +8,11 @@ namespace RenreLia.Interfaces
     {
         /// <summary>
         /// Questions are keyed by the seminar's Guid, while reactions use a question's plain int
-        /// id.
+        /// id. A failed post gives null.
         /// </summary>
         Task<List<Question>> GetDiscussionForSeminarId(System.Guid seminarId);
-        Task<int> SendQuestion(System.Guid seminarId, string message);
-        Task<int> SaveOrRemoveReaction(int questionId);
+        Task<int?> SendQuestion(System.Guid seminarId, string message);
+        Task<int?> SaveOrRemoveReaction(int questionId);
     }
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -60,7 +61,7 @@ namespace RenreLia.Services
                        "EventInfo/GetAll?venueId=" +
                                      string.Format("{0}&lastSyncDate={1}",
                                      _sessionManager.VenueId,
-                                     lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff")), ERestServiceType.QueryService);
+                                     lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)), ERestServiceType.QueryService);
             }
             else
             {

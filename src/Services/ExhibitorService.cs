@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using RenreLia.Infrastructure;
@@ -169,7 +170,7 @@ namespace RenreLia.Services
             if (lastSyncDate != null)
             {
                 exhibitors = await _restApiClient.GetAsync<List<ExhibitorDTO>>(
-                    $"Exhibitor/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff")}", ERestServiceType.QueryService);
+                    $"Exhibitor/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
             }
             else
             {

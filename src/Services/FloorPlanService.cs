@@ -56,11 +56,13 @@ namespace RenreLia.Services
                 return await folder.GetFileAsync(imageFileGuid + ".png");
             }
 
-            var imageFile = await folder.CreateFileAsync(imageFileGuid + ".png", CreationCollisionOption.ReplaceExisting);
             var http = new HttpClient();
 
             var response = await http.GetByteArrayAsync(uri);
             var imageText = Convert.ToBase64String(response);
+
+            // Created only once the download is through, so a failed download leaves no empty cache.
+            var imageFile = await folder.CreateFileAsync(imageFileGuid + ".png", CreationCollisionOption.ReplaceExisting);
 
             using (var stream = new StreamWriter(await imageFile.OpenAsync(PCLStorage.FileAccess.ReadAndWrite)))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using RenreLia.Infrastructure.DataAccess;
@@ -39,7 +40,7 @@ namespace RenreLia.Services
             // Without a date every venue item is fetched; otherwise only changes since then, with
             // the date sent to four fractional-second digits.
             var records = lastSyncDate == null ? await _restApiClient.GetAsync<List<MenuItemDTO>>($"Menu/GetAll?venueId={_sessionManager.VenueId}", ERestServiceType.QueryService) :
-                 await _restApiClient.GetAsync<List<MenuItemDTO>>($"Menu/GetAll?venueId={_sessionManager.VenueId}" +$"&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff")}", ERestServiceType.QueryService);
+                 await _restApiClient.GetAsync<List<MenuItemDTO>>($"Menu/GetAll?venueId={_sessionManager.VenueId}" +$"&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
 
             // Each record goes through SaveOrUpdate, so items the store already holds are updated.
             foreach (var record in records)

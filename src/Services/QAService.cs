@@ -25,27 +25,29 @@ namespace RenreLia.Services
             return await _restApiClient.GetAsync<List<Question>>($"QA/GetQuestions?seminarId={seminarId}", ERestServiceType.QueryService);
         }
 
-        public async Task<int> SendQuestion(Guid seminarId, string message)
+        public async Task<int?> SendQuestion(Guid seminarId, string message)
         {
-            // int.Parse throws FormatException if the response text is not an integer, and the
-            // call fails instead of returning a default. The seminar id travels twice, in the
-            // query string and in the request body.
-            return int.Parse((await _restApiClient.PostAsync<string, QuestionRequest>($"QA/SendQuestion?seminarId={seminarId}", new QuestionRequest
+            // A failed post (no connection, send error or error status) gives null. The seminar id
+            // travels twice, in the query string and in the request body.
+            var result = await _restApiClient.PostAsync<string, QuestionRequest>($"QA/SendQuestion?seminarId={seminarId}", new QuestionRequest
             {
                 Message = message,
                 SeminarId = seminarId
-            }, false)).Result);
+            }, false);
+            return result.IsSuccessHttpStatus ? int.Parse(result.Result) : (int?)null;
         }
 
-        public async Task<int> SaveOrRemoveReaction(int questionId)
+        public async Task<int?> SaveOrRemoveReaction(int questionId)
         {
             // The reaction is tied to the current session's registration, so this needs a
-            // registration set in the session manager before it is called.
-            return int.Parse((await _restApiClient.PostAsync<string, SaveReactionRequest>($"QA/SaveOrRemoveReaction", new SaveReactionRequest()
+            // registration set in the session manager before it is called. A failed post gives
+            // null.
+            var result = await _restApiClient.PostAsync<string, SaveReactionRequest>($"QA/SaveOrRemoveReaction", new SaveReactionRequest()
             {
                 DiscussionMessageId = questionId,
                 RegistrationId = _sessionManager.Registration.RegistrationId
-            }, false)).Result);
+            }, false);
+            return result.IsSuccessHttpStatus ? int.Parse(result.Result) : (int?)null;
         }
     }
 }

@@ -129,16 +129,16 @@ namespace RenreLia.Services
             }
             else
             {
+                string responseContent = await httpResponse.Content.ReadAsStringAsync();
+
                 try
                 {
-                    _loggerService.SaveLog($"Response content: {httpResponse.Content}");
+                    _loggerService.SaveLog($"Response content: {responseContent}");
                 }
                 catch (Exception logEx)
                 {
                     _loggerService.SaveLog($"{errorMessageWhenLoggerCrashed}{logEx.Message}");
                 }
-
-                string responseContent = await httpResponse.Content.ReadAsStringAsync();
 
                 // The reason phrase comes from the server and may be null, which leaves only the
                 // code in the message.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
@@ -115,7 +116,7 @@ namespace RenreLia.Services
             // Incremental request for changes since the last sync. The date is sent with four
             // fractional digits and no time zone designator.
             if (lastSyncDate != null)
-                seminars = await _restApiClient.GetAsync<List<SeminarDTO>>($"Seminar/GetAll?venueId={ _sessionManager.VenueId }" + $"&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff")}", ERestServiceType.QueryService);
+                seminars = await _restApiClient.GetAsync<List<SeminarDTO>>($"Seminar/GetAll?venueId={ _sessionManager.VenueId }" + $"&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
             else
                 seminars = await _restApiClient.GetAsync<List<SeminarDTO>>($"Seminar/GetAll?renreLiaId="+ $"{_configuration.RenreLiaId}&venueId={_sessionManager.VenueId}", ERestServiceType.QueryService);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -36,12 +37,12 @@ namespace RenreLia.Services
         }
 
         /// <summary>
-        /// Takes the newest LastModifiedDate across every stored theatre of any venue. Returns null
-        /// when the table is empty.
+        /// Takes the newest LastModifiedDate among the stored theatres of the current venue. Returns
+        /// null when it has none.
         /// </summary>
         public async Task<DateTime?> GetLastSyncDate()
         {
-            IList<SeminarTheatreDTO> seminarTheatres = await _seminarTheatreRepository.GetAll();
+            IList<SeminarTheatreDTO> seminarTheatres = (await _seminarTheatreRepository.GetAll()).Where(z => z.VenueId == _sessionManager.VenueId).ToList();
             IList<SeminarTheatreDTO> seminarTheatreTable = seminarTheatres.OrderByDescending(z => z.LastModifiedDate).ToList();
             SeminarTheatreDTO seminarTheatre = seminarTheatreTable.FirstOrDefault();
             var lastModifiedDate = seminarTheatre?.LastModifiedDate;
@@ -61,7 +62,7 @@ namespace RenreLia.Services
             var seminarTheatres = lastSyncDate == null
                 ? await _restApiClient.GetAsync<List<SeminarTheatreDTO>>($"SeminarTheatre/GetAll?venueId={_sessionManager.VenueId}",
                 ERestServiceType.QueryService)
-                : await _restApiClient.GetAsync<List<SeminarTheatreDTO>>($"SeminarTheatre/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate=" + $"{lastSyncDate:yyyy-MM-ddTHH:mm:ss.ffff}",
+                : await _restApiClient.GetAsync<List<SeminarTheatreDTO>>($"SeminarTheatre/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate=" + $"{lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}",
                 ERestServiceType.QueryService);
 
             // Saved one by one, so an earlier failure leaves the earlier records already stored.

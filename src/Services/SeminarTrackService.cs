@@ -4,6 +4,7 @@ using RenreLia.Interfaces;
 using RenreLia.Model.Seminar;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -55,7 +56,7 @@ namespace RenreLia.Services
             // Null fetches everything; otherwise only changes since the date, sent with four
             // fractional-second digits.
             if (lastSyncDate != null)
-                allTracks = await _restApiClient.GetAsync<List<SeminarTrackDTO>>($"SeminarTrack/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value:yyyy-MM-ddTHH:mm:ss.ffff}", ERestServiceType.QueryService);
+                allTracks = await _restApiClient.GetAsync<List<SeminarTrackDTO>>($"SeminarTrack/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
             else
                 allTracks = await _restApiClient.GetAsync<List<SeminarTrackDTO>>($"SeminarTrack/GetAll?venueId={_sessionManager.VenueId}", ERestServiceType.QueryService);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using RenreLia.Infrastructure.DataAccess;
@@ -56,7 +57,7 @@ namespace RenreLia.Services
             // The sync date is sent with four fractional-second digits, in 24-hour time, with no
             // offset.
             var speakers = lastSyncDate != null
-                ? await _restApiClient.GetAsync<List<SpeakerDTO>>($"Speaker/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff")}", ERestServiceType.QueryService)
+                ? await _restApiClient.GetAsync<List<SpeakerDTO>>($"Speaker/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService)
                 : await _restApiClient.GetAsync<List<SpeakerDTO>>($"Speaker/GetAll?venueId={_sessionManager.VenueId}", ERestServiceType.QueryService);
 
             foreach (var speaker in speakers)

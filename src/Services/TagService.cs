@@ -4,6 +4,7 @@ using RenreLia.Interfaces;
 using RenreLia.Model.Tag;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -44,7 +45,7 @@ namespace RenreLia.Services
             List<TagDTO> allTracks;
             // Tags are fetched per event, not per venue, so the session must have an Event set.
             if (lastSyncDate != null)
-                allTracks = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}&lastSyncDate={lastSyncDate.Value:yyyy-MM-ddTHH:mm:ss.ffff}", ERestServiceType.QueryService);
+                allTracks = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
             else
                 allTracks = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}", ERestServiceType.QueryService);
 

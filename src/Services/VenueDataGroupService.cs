@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using RenreLia.Infrastructure.DataAccess;
@@ -45,7 +46,7 @@ namespace RenreLia.Services
 			// changes since it, sent with four fractional-second digits.
 			if (lastSyncDate != null)
 				venueDataGroupData = await _restApiClient.GetAsync<List<VenueDataGroupDTO>>(
-					$@"VenueDataGroup/GetAll?venueId={$"{_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff")}"}", ERestServiceType.QueryService);
+					$@"VenueDataGroup/GetAll?venueId={$"{_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}"}", ERestServiceType.QueryService);
 			else
 				venueDataGroupData =
 					await _restApiClient.GetAsync<List<VenueDataGroupDTO>>(

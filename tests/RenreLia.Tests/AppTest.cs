@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using Microsoft.AspNetCore.Builder;
+using RenreLia.Infrastructure.DataAccess;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
 using RenreLia.ViewModel.ChangeEvent;
@@ -31,7 +32,7 @@ namespace RenreLia.Tests
         /// <summary>The registration of Alice Smith, who logs in by default.</summary>
         protected const string SmithId = "a0000000-0000-0000-0000-000000000001";
 
-        private readonly WebApplication _server;
+        private WebApplication _server;
 
         static AppTest()
         {
@@ -142,6 +143,40 @@ namespace RenreLia.Tests
                     .NotifyRowTapped(change.VenueDataGroups.FindIndex(g => g.VenueDataGroup.Name == name), null));
             }
             Phone.WaitFor(() => Phone.VisiblePage is ExhibitorPage && Phone.IsIdle);
+        }
+
+        /// <summary>
+        /// Leaves the local store behind the platform, as an earlier download would: the rows that
+        /// match are removed and the others dated a month before the platform's changes.
+        /// </summary>
+        protected static void Outdate<T>(Func<T, bool> removed) where T : new()
+        {
+            foreach (var row in ConnectionManager.Connection.Table<T>().ToListAsync().Result)
+            {
+                if (removed(row))
+                {
+                    ConnectionManager.Connection.DeleteAsync(row).Wait();
+                    continue;
+                }
+                typeof(T).GetProperty("LastModifiedDate").SetValue(row, new DateTime(2026, 11, 1));
+                ConnectionManager.Connection.UpdateAsync(row).Wait();
+            }
+        }
+
+        /// <summary>Runs the action while the platform cannot be reached, then starts it again as shipped.</summary>
+        protected void WithServerDown(Action action)
+        {
+            _server.StopAsync().Wait();
+            _server.DisposeAsync().AsTask().Wait();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                _server = RenreLia.Server.Program.Create(Array.Empty<string>());
+                _server.StartAsync().Wait();
+            }
         }
 
         /// <summary>Sends a call to the server as Smith, checks it succeeded, and returns the answer.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
@@ -167,6 +168,21 @@ namespace RenreLia.Tests
 
             Assert.True(navigating.Cancel);
             Assert.Equal("Blue Ocean Foods", ViewModel<ExhibitorDetailsViewModel>().Exhibitor.Name);
+        }
+
+        [Fact]
+        public void AFloorPlanWhoseDownloadFailedIsDownloadedTheNextTime()
+        {
+            LogIn();
+            var floorPlans = App.Container.Resolve<IFloorPlanService>();
+            // The plan is not yet cached on this phone.
+            var cache = Path.Combine(Phone.LocalFolder, "RenreLia");
+            if (Directory.Exists(cache))
+                Directory.Delete(cache, true);
+
+            WithServerDown(() => Assert.ThrowsAny<HttpRequestException>(() => Phone.Invoke(() => floorPlans.GetImageBase64()).GetAwaiter().GetResult()));
+
+            Assert.StartsWith("iVBORw0KGgoAAAANSUhEUgAAAAgAAAAE", Phone.Invoke(() => floorPlans.GetImageBase64()).Result);
         }
 
         /// <summary>The list's cell for the row, as the list's renderer makes it.</summary>

@@ -1,6 +1,7 @@
 using System.Linq;
 using Plugin.Messaging;
 using RenreLia.Infrastructure.CustomControls;
+using RenreLia.Model.EventInfo;
 using RenreLia.Model.PushNotifications;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
@@ -96,6 +97,7 @@ namespace RenreLia.Tests
         public void EventInfoDetailsHandMailtoAndTelLinksToTheMessaging()
         {
             LogIn();
+            Outdate<EventInfoDTO>(info => info.Name == "Help desk");
             OpenMenu(AppResource.Home_EventInfo);
             var infos = ViewModel<EventInfoViewModel>().EventInfos;
             Assert.Equal(new[] { "Opening hours", "Help desk" }, infos.Select(i => i.Name));

@@ -33,6 +33,9 @@ namespace RenreLia.Tests
                 vm.NewPhotoCommand.Execute(null);
             });
             Phone.WaitFor(() => Phone.Invoke(() => vm.UserPhoto is StreamImageSource));
+            // Opening the picker again and cancelling keeps the new photo.
+            Phone.Invoke(() => vm.ExistingPhotoCommand.Execute(null));
+            Phone.WaitFor(() => Phone.IsIdle);
             Phone.Invoke(() => vm.SaveUserCommand.Execute(null));
             Phone.WaitFor(() => Phone.Invoke(() => vm.SavedVisible));
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -11,6 +12,7 @@ using RenreLia.Infrastructure.CustomRenderers;
 using RenreLia.Infrastructure.DataAccess;
 using RenreLia.Interfaces;
 using RenreLia.Model.Configuration;
+using RenreLia.Model.Menu;
 using RenreLia.Model.QA;
 using RenreLia.Model.Seminar;
 using RenreLia.Model.VenueDataGroup;
@@ -227,7 +229,50 @@ namespace RenreLia.Tests
             Phone.WaitFor(() => Phone.VisiblePage is QAPage && Phone.IsIdle);
             Send(HttpMethod.Post, "QA/SendQuestion", "{\"Message\":\"Is there a recording?\",\"SeminarId\":\"c0000000-0000-0000-0000-000000000001\"}");
             Phone.WaitFor(() => qa.Questions.Count == 4, 10000);
+
+            // Offline, a question or a like that cannot be posted changes nothing, nor does a tick.
+            CrossConnectivity.Current.IsConnected = false;
+            try
+            {
+                var loads = counting.Loads;
+                Phone.Invoke(() => Find<CustomEditor>(Phone.VisiblePage).Text = "Anyone offline?");
+                Phone.Invoke(() => Find<Button>(Phone.VisiblePage).SendClicked());
+                TapRow(0);
+                Phone.WaitFor(() => counting.Loads > loads && Phone.IsIdle, 10000);
+                Assert.Equal(4, qa.Questions.Count);
+                Assert.Equal((1, false), (qa.Questions[0].Reactions, qa.Questions[0].Reacted));
+            }
+            finally
+            {
+                CrossConnectivity.Current.IsConnected = true;
+            }
             Phone.Invoke(() => Phone.VisiblePage.Navigation.PopAsync());
+        }
+
+        [Fact]
+        public void ChangesSinceTheVenuesLastSyncAreFetchedWhateverThePhonesCulture()
+        {
+            LogIn();
+            Outdate<SeminarDTO>(seminar => seminar.Name == "Closing Panel");
+            Outdate<SeminarTheatreDTO>(theatre => theatre.Name == "Room 2");
+            Outdate<MenuItemDTO>(item => item.MenuPosition == 1);
+            // A theatre kept from a login to another venue, changed later than this venue's.
+            ConnectionManager.Connection.InsertAsync(new SeminarTheatreDTO { Id = Guid.NewGuid(), Name = "Elsewhere", VenueId = 8, LastModifiedDate = new DateTime(2026, 12, 10) }).Wait();
+            var culture = Phone.Invoke(() => CultureInfo.CurrentCulture);
+            Phone.Invoke(() => CultureInfo.CurrentCulture = new CultureInfo("th-TH"));
+            try
+            {
+                OpenMenu(AppResource.Home_Program);
+                OpenMenu(AppResource.Menu_HomePage);
+            }
+            finally
+            {
+                Phone.Invoke(() => CultureInfo.CurrentCulture = culture);
+            }
+
+            Assert.NotNull(ConnectionManager.Connection.FindAsync<SeminarDTO>(Guid.Parse("c0000000-0000-0000-0000-000000000004")).Result);
+            Assert.Contains("Room 2", ConnectionManager.Connection.Table<SeminarTheatreDTO>().ToListAsync().Result.Select(t => t.Name));
+            Assert.Equal(18, ConnectionManager.Connection.Table<MenuItemDTO>().CountAsync().Result);
         }
 
         [Fact]
@@ -345,9 +390,9 @@ namespace RenreLia.Tests
                 return _service.GetDiscussionForSeminarId(seminarId);
             }
 
-            public Task<int> SendQuestion(Guid seminarId, string message) => _service.SendQuestion(seminarId, message);
+            public Task<int?> SendQuestion(Guid seminarId, string message) => _service.SendQuestion(seminarId, message);
 
-            public Task<int> SaveOrRemoveReaction(int questionId) => _service.SaveOrRemoveReaction(questionId);
+            public Task<int?> SaveOrRemoveReaction(int questionId) => _service.SaveOrRemoveReaction(questionId);
         }
     }
 }

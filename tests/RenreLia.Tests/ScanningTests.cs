@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RenreLia.Infrastructure.CustomControls.SwipeCards.Views;
 using RenreLia.Infrastructure.Scanner;
+using RenreLia.Model.Exhibitor;
 using RenreLia.Model.PhoneContacts;
 using RenreLia.PhonePlatform;
 using RenreLia.Resources;
@@ -89,6 +90,7 @@ namespace RenreLia.Tests
         public void SwipeRightAcceptsAndPostsSwipeLeftSkips()
         {
             LogIn();
+            Outdate<ExhibitorDTO>(exhibitor => exhibitor.Name == "Blue Ocean Foods");
             var offers = OpenOffers();
             Assert.Equal(new[] { "Acme Robotics", "Blue Ocean Foods" }, offers.ExhibitorOffers.Select(o => o.ExhibitorName));
 

@@ -268,7 +268,7 @@ namespace RenreLia.ViewModel.Attendees
         {
             // IsLimitExceeded is the value read during initialisation and is not refreshed here.
             if (!IsLimitExceeded)
-                _navigationManager.Navigation.PushAsync(new ArrangeMeetingPage(attendeeDTO));
+                await _navigationManager.Navigation.PushAsync(new ArrangeMeetingPage(attendeeDTO));
             else
             {
                 await _navigationManager.CurrentPage.DisplayAlert(

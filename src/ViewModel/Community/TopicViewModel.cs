@@ -178,7 +178,10 @@ namespace RenreLia.ViewModel.Community
                     {
                         // The whole photo is held in memory and sent as one byte array.
                         content = new byte[stream.Length];
-                        stream.Read(content, 0, (int) stream.Length);
+                        // Read may return fewer bytes than asked, so it is called until all are read.
+                        int read = 0, count;
+                        while (read < content.Length && (count = stream.Read(content, read, content.Length - read)) > 0)
+                            read += count;
                     }
 
                     var image = new ImageDTO

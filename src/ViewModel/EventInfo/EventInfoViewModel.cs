@@ -67,6 +67,8 @@ namespace RenreLia.ViewModel.EventInfo
 			{
 				IsInitialized = true;
 				await _offlineSyncManager.SyncEntities(_eventInfoService);
+				// Reloads from the local database so the list shows what the sync just stored.
+				await InitViewModel();
 				await _trackingService.SaveUserActivityTracking(ETrackingTypeDTO.UsefulInfo);
 			}
 		}

@@ -190,6 +190,8 @@ namespace RenreLia.ViewModel.EventOffers
             if (CrossConnectivity.Current.IsConnected)
             {
                 await _offlineSyncManager.SyncEntities(_exhibitorService);
+                // The offer lists are built again from what the sync stored.
+                await InitViewModel();
                 await _trackingService.SaveUserActivityTracking(ETrackingTypeDTO.EventOffers);
             }
         }

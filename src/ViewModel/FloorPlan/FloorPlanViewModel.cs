@@ -123,7 +123,7 @@ namespace RenreLia.ViewModel.FloorPlan
 
 				            {(!string.IsNullOrEmpty(StandNumber) ? $@"
 				            window.onload = function() {{
-                var coords = $(""area[href*='/{EscapeForSelectorLiteral(StandNumber)}']"").attr('coords');
+                var coords = $(""area[href$='/{EscapeForSelectorLiteral(StandNumber)}']"").attr('coords');
 				                var standCoords = coords.split(',');
 								var standWidth = parseInt(standCoords[2]) - parseInt(standCoords[0]);
 								var standHeight = parseInt(standCoords[3]) - parseInt(standCoords[1]);

@@ -107,6 +107,10 @@ namespace RenreLia.ViewModel.Meetup
         private bool Validate()
         {
             var isValid = true;
+            // Errors of an earlier submit are cleared, so only the current one shows.
+            ErrorEmptyDropdownVisible = ErrorEmptyEntryVisible = false;
+            OnPropertyChanged(nameof(ErrorEmptyDropdownVisible));
+            OnPropertyChanged(nameof(ErrorEmptyEntryVisible));
 
             if (SelectMeetingLocationWhenApproveMeeting)
             {

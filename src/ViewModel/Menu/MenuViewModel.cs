@@ -255,7 +255,7 @@ namespace RenreLia.ViewModel.Menu
         {
             var masterPageItems = new List<MasterPageItem>();
 
-            masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_Community, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.eventplanner.png"), TargetType = typeof(CommunityPage) });
+            masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_Community, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.bubbleSpeech.png"), TargetType = typeof(CommunityPage) });
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Menu_HomePage, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.home.png"), TargetType = typeof(RenreLia.HomePage) });
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_ExhibitorsList, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.exhibitor.png"), TargetType = typeof(ExhibitorPage) });
             masterPageItems.Add(new MasterPageItem { Title = AppResource.Home_Program, ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.programme.png"), TargetType = typeof(SeminarPage) });

@@ -56,7 +56,7 @@ namespace RenreLia.ViewModel.MyJourney
                     else
                     {
                         await _navigationManager.CurrentPage.DisplayAlert(AppResource.MyJourney_NotFound,
-                            AppResource.MyJourney_ExhibitorNotFound, AppResource.Global_OK);
+                            AppResource.MyJourney_SeminarNotFound, AppResource.Global_OK);
                     }
 
                     break;

@@ -98,7 +98,7 @@ namespace RenreLia.ViewModel.Profile
                 Name = "ProfilePicture.png",
                 PhotoSize = PhotoSize.Large,
                 DefaultCamera = CameraDevice.Front
-            });
+            }) ?? _mediaFile;
             
             await SetUserPhotoFromMediaFile();
         }
@@ -112,7 +112,10 @@ namespace RenreLia.ViewModel.Profile
                     // The bytes are kept so that the preview and the later upload use the same
                     // data after this stream is closed.
                     _userPhotoBytes = new byte[mediaFileStream.Length];
-                    mediaFileStream.Read(_userPhotoBytes, 0, (int)mediaFileStream.Length);
+                    // Read may return fewer bytes than asked, so it is called until all are read.
+                    int read = 0, count;
+                    while (read < _userPhotoBytes.Length && (count = mediaFileStream.Read(_userPhotoBytes, read, _userPhotoBytes.Length - read)) > 0)
+                        read += count;
                 }
                 // The factory builds a new stream each time it is called, so the image can be
                 // loaded again without depending on the closed file stream.
@@ -129,7 +132,8 @@ namespace RenreLia.ViewModel.Profile
                 return;
             }
 
-            _mediaFile = await CrossMedia.Current.PickPhotoAsync();
+            // A cancelled pick keeps the photo chosen before.
+            _mediaFile = await CrossMedia.Current.PickPhotoAsync() ?? _mediaFile;
 
             await SetUserPhotoFromMediaFile();
         }

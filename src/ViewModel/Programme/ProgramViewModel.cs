@@ -80,7 +80,8 @@ namespace RenreLia.ViewModel.Programme
         {
             _tagsToShow = tags.Select(z => z.Id).ToList();
 
-            await LoadAndFilter();
+            // Like the theatre and track filters, the search text still applies while its bar is shown.
+            await LoadAndFilter(SearchVisible ? SearchText : null);
         }
 
         public Command<string> SearchCommand { get; set; }

@@ -118,16 +118,16 @@ namespace RenreLia.ViewModel.Programme
             using (var indicator = new CustomActivityIndicator(AppResource.Global_Saving))
             {
                 await indicator.Show();
+
+                // Needs ProgrammeViewModel set beforehand. Only tags with Selected true are passed,
+                // so nothing ticked gives an empty list.
+                _programViewModel.SetTagsToShow(_seminarTags.Where(z => z.Selected == true).ToList());
+
+                // Any other parameter, including null, leaves the popup open.
+                var newPage = page as SearchByTagPage;
+                if (newPage != null)
+                    await PopupNavigation.RemovePageAsync(newPage);
             }
-
-            // Needs ProgrammeViewModel set beforehand. Only tags with Selected true are passed, so
-            // nothing ticked gives an empty list.
-            _programViewModel.SetTagsToShow(_seminarTags.Where(z => z.Selected == true).ToList());
-
-            // Any other parameter, including null, leaves the popup open.
-            var newPage = page as SearchByTagPage;
-            if (newPage != null)
-                await PopupNavigation.RemovePageAsync(newPage);
         }
 
         private async void Cancel(object page)

@@ -83,6 +83,9 @@ namespace RenreLia.ViewModel.QA
         public async Task LoadAndFilter()
         {
             var allQuestions = await _qaService.GetDiscussionForSeminarId(SeminarId);
+            // Offline or on a failed call there is no list, and the questions shown stay.
+            if (allQuestions == null)
+                return;
 
             foreach (var question in allQuestions)
             {
@@ -105,11 +108,14 @@ namespace RenreLia.ViewModel.QA
         public async Task SaveMessage(string message)
         {
             var questionId = await _qaService.SendQuestion(SeminarId, message);
+            // A question the server did not take is not listed.
+            if (questionId == null)
+                return;
 
             // The new question is appended unsorted and takes its place at the next sort.
             Questions.Add(new Question()
             {
-                Id = questionId,
+                Id = questionId.Value,
                 Message = message,
                 SeminarId = _seminarId,
                 SenderForename = _sessionManager.Registration.Forename,
@@ -125,8 +131,11 @@ namespace RenreLia.ViewModel.QA
 
             // First throws if the id is not in Questions.
             var question = Questions.First(z => z.Id == questionId);
+            // A reaction the server did not take leaves the question as it was.
+            if (reactions == null)
+                return question;
 
-            question.Reactions = reactions;
+            question.Reactions = reactions.Value;
             // Reacted is flipped locally on the assumption that the server call toggled the
             // reaction.
             question.Reacted = !question.Reacted;
@@ -180,10 +189,10 @@ namespace RenreLia.ViewModel.QA
         private readonly TimeSpan _timespan;
         private readonly Action _callback;
         /// <summary>
-        /// The source is static, so Stop cancels every timer started before the call, across all
-        /// instances. Timers started afterwards use the fresh source.
+        /// Each timer has its own source, so Stop cancels only the loops this timer started.
+        /// Loops started afterwards use the fresh source.
         /// </summary>
-        private static System.Threading.CancellationTokenSource _cancellationTokenSource;
+        private System.Threading.CancellationTokenSource _cancellationTokenSource;
 
         public Timer(TimeSpan timeSpan, Action callback)
         {
