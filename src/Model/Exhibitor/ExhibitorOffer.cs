@@ -75,7 +75,7 @@ namespace RenreLia.Model.Exhibitor
                 : ImageSource.FromResource("RenreLia.Images.EventOffer.no_red.png");
         }
 
-        private Color _backgroundColor { get; set; }
+        private Color _backgroundColor;
         public Color BackgroundColor
         {
             get => _backgroundColor;
@@ -86,7 +86,7 @@ namespace RenreLia.Model.Exhibitor
             }
         }
 
-        private Color _yesFontBackgroundColor { get; set; }
+        private Color _yesFontBackgroundColor;
         public Color YesFontBackgroundColor
         {
             get => _yesFontBackgroundColor;
@@ -97,7 +97,7 @@ namespace RenreLia.Model.Exhibitor
             }
         }
 
-        private Color _noFontBackgroundColor { get; set; }
+        private Color _noFontBackgroundColor;
         public Color NoFontBackgroundColor
         {
             get => _noFontBackgroundColor;
