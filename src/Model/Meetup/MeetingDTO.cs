@@ -37,7 +37,7 @@ namespace RenreLia.Model.Meetup
         /// </summary>
         public string ParticipantFullName { get { return ParticipantForename + " " + ParticipantSurname; } }
         
-        public string ParticipantCompanyDetailsWithComa { get
+        public string ParticipantCompanyDetailsWithComma { get
             {
                 // With a job title this gives "Title, Company", and a null company leaves "Title,
                 // ". Without one it gives the company, or an empty string.
