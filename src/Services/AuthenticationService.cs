@@ -38,7 +38,7 @@ namespace RenreLia.Services
 
             var result = await _restApiClient.PostAsync<AuthenticationResponseDTO, AuthenticationDetails>("Authentication/Post", authenticationDetails);
 
-            return HandleLoginReponse(result);
+            return HandleLoginResponse(result);
         }
 
         public async Task<LoginResultDTO> Login(string badgeId)
@@ -51,10 +51,10 @@ namespace RenreLia.Services
 
             var result = await _restApiClient.PostAsync<AuthenticationResponseDTO, BadgeAuthentication>("Authentication/BadgeAuthentication", authenticationDetails);
 
-            return HandleLoginReponse(result);
+            return HandleLoginResponse(result);
         }
 
-        private LoginResultDTO HandleLoginReponse(RestResult<AuthenticationResponseDTO> result)
+        private LoginResultDTO HandleLoginResponse(RestResult<AuthenticationResponseDTO> result)
         {
             // Success needs both a successful HTTP status and a body carrying Registration and
             // Event. Anything else returns a failure, and the session is not touched.
