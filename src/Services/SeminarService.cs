@@ -43,17 +43,17 @@ namespace RenreLia.Services
             // applies.
             if (_sessionManager.CurrentVenueDataGroup == null)
             {
-                var retult = await _seminarRepository.GetAllOrdered(s => s.StartDate);
+                var result = await _seminarRepository.GetAllOrdered(s => s.StartDate);
                 // Enumerable.OrderBy is stable, so seminars with the same lower-cased name keep
                 // the StartDate order from the repository.
-                seminars = retult.Where(ex => ex.IsVisible).OrderBy(ex => ex.Name.ToLower()).ToList();
+                seminars = result.Where(ex => ex.IsVisible).OrderBy(ex => ex.Name.ToLower()).ToList();
             }
             else
             {
-                var retult = await _seminarRepository.GetAllOrdered(s => s.StartDate);
+                var result = await _seminarRepository.GetAllOrdered(s => s.StartDate);
                 // DataGroupIds holds pipe-delimited ids, so the id is wrapped in pipes before
                 // matching. For example, "|3|12|" matches "|12|" but not "|1|".
-                seminars = retult.Where(ex => ex.IsVisible  && ex.DataGroupIds != null && ex.DataGroupIds.Contains($"|{_sessionManager.CurrentVenueDataGroup.Id}|")).OrderBy(ex => ex.Name.ToLower()).ToList();
+                seminars = result.Where(ex => ex.IsVisible  && ex.DataGroupIds != null && ex.DataGroupIds.Contains($"|{_sessionManager.CurrentVenueDataGroup.Id}|")).OrderBy(ex => ex.Name.ToLower()).ToList();
             }
             await this.FillSeminarsRelations(seminars);
             
