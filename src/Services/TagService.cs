@@ -36,20 +36,20 @@ namespace RenreLia.Services
         /// </summary>
         public async Task<DateTime?> GetLastSyncDate()
         {
-            var allTracks = await _tagRepository.GetAll();
-            return allTracks.OrderByDescending(z => z.LastModifiedDate).FirstOrDefault()?.LastModifiedDate;
+            var allTags = await _tagRepository.GetAll();
+            return allTags.OrderByDescending(z => z.LastModifiedDate).FirstOrDefault()?.LastModifiedDate;
         }
 
         public async Task DownloadRecords(DateTime? lastSyncDate)
         {
-            List<TagDTO> allTracks;
+            List<TagDTO> allTags;
             // Tags are fetched per event, not per venue, so the session must have an Event set.
             if (lastSyncDate != null)
-                allTracks = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
+                allTags = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
             else
-                allTracks = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}", ERestServiceType.QueryService);
+                allTags = await _restApiClient.GetAsync<List<TagDTO>>($"Tag/GetAll?eventId={_sessionManager.Event.Id}", ERestServiceType.QueryService);
 
-            foreach (var item in allTracks)
+            foreach (var item in allTags)
             {
                 await _tagRepository.SaveOrUpdate(item);
             }
