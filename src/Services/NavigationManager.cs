@@ -40,9 +40,9 @@ namespace RenreLia.Services
                 // is index 1.
                 Page parentPage = CurrentPage.Navigation.NavigationStack[count - 2];
                 // A tabbed parent refreshes only the view model of its selected tab.
-                if (parentPage is TabbedPage tabbed_page)
+                if (parentPage is TabbedPage tabbedPage)
                 {
-                    parentPage = tabbed_page.CurrentPage;
+                    parentPage = tabbedPage.CurrentPage;
                 }
                 if (parentPage.BindingContext is BaseViewModel parentPageVm)
                 {
