@@ -33,15 +33,15 @@ namespace RenreLia.Services
         /// </summary>
         public async Task SavePushNotification(string message)
         {
-            var not = new PushNotification(){Message = message, Date = DateTime.Now};
-            await _pushNotificationRepository.Save(not);
+            var notification = new PushNotification(){Message = message, Date = DateTime.Now};
+            await _pushNotificationRepository.Save(notification);
         }
 
         public async Task<List<PushNotification>> GetDbPushNotifications()
         {
-            var dbNots = await _pushNotificationRepository.GetAll();
+            var dbNotifications = await _pushNotificationRepository.GetAll();
             // Newest first, by that stored date.
-            return dbNots.OrderByDescending(p => p.Date).ToList();
+            return dbNotifications.OrderByDescending(p => p.Date).ToList();
         }
 
         public async Task<DateTime?> GetLastSyncDate()
@@ -60,7 +60,7 @@ namespace RenreLia.Services
             {
                 var notificationsResponse = await _restApiClient.GetAsync<List<PushNotification>>(string.Format("PushNotification/GetAll?venueId={0}", _sessionManager.VenueId.Value), ERestServiceType.QueryService);
                 // A null response counts as empty, so nothing is saved.
-                var notifications = notificationsResponse?.Where(@not => !localNotificationsMessages.Contains(@not.Message)) ??
+                var notifications = notificationsResponse?.Where(notification => !localNotificationsMessages.Contains(notification.Message)) ??
                                 Enumerable.Empty<PushNotification>();
 
                 foreach (var pushNotification in notifications)
