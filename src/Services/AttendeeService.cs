@@ -27,9 +27,8 @@ namespace RenreLia.Services
         {
 
             // The query carries both the current venue and the registration's badge type.
-            var attendees = await _restApiClient.GetAsync<List<AttendeeDTO>>($"Attendee/GetAllAttendees?venueId={_sessionManager.VenueId}&registrationBadgeTypeId={_sessionManager.Registration.BadgeTypeId}",
+            return await _restApiClient.GetAsync<List<AttendeeDTO>>($"Attendee/GetAllAttendees?venueId={_sessionManager.VenueId}&registrationBadgeTypeId={_sessionManager.Registration.BadgeTypeId}",
                            ERestServiceType.QueryService);
-            return attendees;
 
         }
 

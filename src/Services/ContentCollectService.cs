@@ -27,11 +27,9 @@ namespace RenreLia.Services
         /// </summary>
         public async Task<List<ContentCollectExhibitorDTO>> GetContentCollectExhibitorDTO()
         {
-            var contentCollectExhibitors = await _restApiClient.GetAsync<List<ContentCollectExhibitorDTO>>
+            return await _restApiClient.GetAsync<List<ContentCollectExhibitorDTO>>
                     ($"ContentCollect/GetAll?registrationId={_sessionManager.Registration.RegistrationId}",
                     ERestServiceType.QueryService);
-
-            return contentCollectExhibitors;
         }
 
         public async Task ScanExhibitor(string barcode)

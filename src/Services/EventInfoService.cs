@@ -41,12 +41,10 @@ namespace RenreLia.Services
         public async Task<DateTime?> GetLastSyncDate()
         {
             var dbEventInfos = await _eventInfoRepository.GetAll();
-            var eventInfoOrderByLastModifiedDates =
-                dbEventInfos
+            return dbEventInfos
                 .OrderByDescending(z => z.LastModifiedDate)
-                .FirstOrDefault();
-
-            return eventInfoOrderByLastModifiedDates?.LastModifiedDate;
+                .FirstOrDefault()?
+                .LastModifiedDate;
         }
 
         public async Task DownloadRecords(DateTime? lastSyncDate)

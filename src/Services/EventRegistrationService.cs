@@ -24,7 +24,7 @@ namespace RenreLia.Services
         public async Task<RegistrationDTO> EditEventRegistration(Guid eventRegistrationId,
             Dictionary<EContactFieldTypeDTO, string> contactDetails, CardQuestionDTO cardQuestion, Guid? imageId = null)
         {
-            var response = await _restApiClient.PutAsync<RegistrationDTO, EditEventRegistrationRequest>(
+            return await _restApiClient.PutAsync<RegistrationDTO, EditEventRegistrationRequest>(
                 "EventRegistration/EditEventRegistration",
                 new EditEventRegistrationRequest
                 {
@@ -33,18 +33,14 @@ namespace RenreLia.Services
                     Id = eventRegistrationId,
                     CardQuestion = cardQuestion,
                 });
-
-            return response;
         }
         
         public async Task<RegistrationDTO> GetCurrentEventRegistration()
         {
             // The route is sent exactly as written, so changing its spelling changes the endpoint
             // that is called.
-            var response = await _restApiClient.GetAsync<RegistrationDTO>(
+            return await _restApiClient.GetAsync<RegistrationDTO>(
                 "EventRegistration/GetCurrentEventRegistraiton", ERestServiceType.DefaultService);
-
-            return response;
         }
         
     }

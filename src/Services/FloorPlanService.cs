@@ -29,8 +29,7 @@ namespace RenreLia.Services
             // returned unchanged.
             using (var stream = new StreamReader(await imageFile.OpenAsync(PCLStorage.FileAccess.Read)))
             {
-                var imageText = await stream.ReadToEndAsync();
-                return imageText;
+                return await stream.ReadToEndAsync();
             }
         }
 
@@ -46,8 +45,7 @@ namespace RenreLia.Services
             {
                 return null;
             }
-            var rootFolder = await FileSystem.Current.LocalStorage.CreateFolderAsync("RenreLia", CreationCollisionOption.OpenIfExists);
-            var folder = rootFolder;
+            var folder = await FileSystem.Current.LocalStorage.CreateFolderAsync("RenreLia", CreationCollisionOption.OpenIfExists);
 
             // The Guid-named file acts as the cache: once it exists it is returned without any
             // download, so a changed plan needs a new Guid setting.

@@ -44,8 +44,7 @@ namespace RenreLia.Services
         
         public async Task<List<MeetingDTO>> GetAllMeetings()
         {
-            List<MeetingDTO> meetings = await _restApiClient.GetAsync<List<MeetingDTO>>(string.Format("Meetup/GetAll?recipientId={0}", _sessionManager.Registration.RegistrationId), ERestServiceType.QueryService);
-            return meetings;
+            return await _restApiClient.GetAsync<List<MeetingDTO>>(string.Format("Meetup/GetAll?recipientId={0}", _sessionManager.Registration.RegistrationId), ERestServiceType.QueryService);
         }
 
         public async Task ChangeParticipantStatus(Guid meetingId, string message, EMeetingParticipantStatus meetingParticipantStatus)
@@ -89,17 +88,13 @@ namespace RenreLia.Services
 
         public async Task<RegistrationLimitStatusResponse> IsMeetingsLimitExceeded()
         {
-            var result = await _restApiClient.GetAsync<RegistrationLimitStatusResponse>(
+            return await _restApiClient.GetAsync<RegistrationLimitStatusResponse>(
                 string.Format("Meetup/EventRegistrationExceededMeetingsLimit?eventRegistrationId={0}", _sessionManager.Registration.RegistrationId), ERestServiceType.DefaultService);
-
-            return result;
         }
 
         public async Task<List<ExhibitorTimeSlotDTO>> GetExhibitorTimeSlots(Guid exhibitorId)
         {
-            var resultList = await _restApiClient.GetAsync<List<ExhibitorTimeSlotDTO>>(string.Format("Meetup/GetExhibitorTimeSlots?exhibitorId={0}", exhibitorId), ERestServiceType.QueryService);
-
-            return resultList;
+            return await _restApiClient.GetAsync<List<ExhibitorTimeSlotDTO>>(string.Format("Meetup/GetExhibitorTimeSlots?exhibitorId={0}", exhibitorId), ERestServiceType.QueryService);
         }
 
         public async Task CreateExhibitorMeeting(ExhibitorDTO exhibitorDto, ExhibitorTimeSlotDTO exhibitorTimeSlotDto, string description)
@@ -132,10 +127,8 @@ namespace RenreLia.Services
 
         public async Task<List<MeetingLocationDTO>> GetAvailableMeetingLocations(Guid meetingId)
         {
-            var meetingLocationsResult = await _restApiClient.GetAsync<List<MeetingLocationDTO>>(
+            return await _restApiClient.GetAsync<List<MeetingLocationDTO>>(
                 string.Format("Meetup/GetAvailableMeetingLocations?meetingId={0}", meetingId), ERestServiceType.DefaultService);
-
-            return meetingLocationsResult;
         }
 
         /// <summary>
@@ -143,9 +136,7 @@ namespace RenreLia.Services
         /// </summary>
         public async Task<int> GetNoOfPendingMeetings()
         {
-            var noOfPendingMeetings = await _restApiClient.GetAsync<int> (string.Format("Meetup/GetNumberOfPendingMeetings?recipientId={0}", _sessionManager.Registration.RegistrationId), ERestServiceType.QueryService);
-
-            return noOfPendingMeetings;
+            return await _restApiClient.GetAsync<int> (string.Format("Meetup/GetNumberOfPendingMeetings?recipientId={0}", _sessionManager.Registration.RegistrationId), ERestServiceType.QueryService);
         }
 
         /// <summary>
@@ -154,18 +145,14 @@ namespace RenreLia.Services
         /// </summary>
         public async Task<bool> CheckIfRegistrationWithBadgeTypeCanInviteExhibitor(Guid exhibitorId)
         {
-            bool canInviteExhibitor = await _restApiClient.GetAsync<bool>(string.Format("Meetup/CheckIfRegistrationWithBadgeTypeCanInviteExhibitor?exhibitorId={0}", exhibitorId), ERestServiceType.DefaultService);
-
-            return canInviteExhibitor;
+            return await _restApiClient.GetAsync<bool>(string.Format("Meetup/CheckIfRegistrationWithBadgeTypeCanInviteExhibitor?exhibitorId={0}", exhibitorId), ERestServiceType.DefaultService);
         }
 
         public async Task<TargetedMeetupResult> GetEventCompaniesForTargetedMeetup()
         {
-            var companiesResult = await _restApiClient.GetAsync<TargetedMeetupResult>(
+            return await _restApiClient.GetAsync<TargetedMeetupResult>(
                 string.Format("Meetup/GetEventCompaniesForTargetedMeetup?eventRegistrationId={0}",
                     _sessionManager.Registration.RegistrationId), ERestServiceType.QueryService);
-
-            return companiesResult;
         }
     }
 }

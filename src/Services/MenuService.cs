@@ -53,9 +53,7 @@ namespace RenreLia.Services
         {
             var items = await _menuItemRepository.GetAll();
             // Display order is ascending MenuPosition.
-            var menuItems = items.OrderBy(x => x.MenuPosition).ToList();
-
-            return menuItems;
+            return items.OrderBy(x => x.MenuPosition).ToList();
         }
     }
 }

@@ -45,10 +45,8 @@ namespace RenreLia.Services
                     };
 
                     // Only the HTTP status of the response is read; the body is ignored.
-                    var seminarResult = (await _restApiClient.PostAsync<string, RatingDTO>("Rating/Seminar",
+                    requestResult = (await _restApiClient.PostAsync<string, RatingDTO>("Rating/Seminar",
                         seminarRating)).IsSuccessHttpStatus;
-
-                    requestResult = seminarResult;
 
                     // If the post fails, the local profile is left as it was, so a stored rating
                     // is one the server accepted.
@@ -73,10 +71,8 @@ namespace RenreLia.Services
                         Value = value
                     };
 
-                    var exhibitorResult = (await _restApiClient.PostAsync<string, RatingDTO>("Rating/Exhibitor",
+                    requestResult = (await _restApiClient.PostAsync<string, RatingDTO>("Rating/Exhibitor",
                         exhibitorRating)).IsSuccessHttpStatus;
-
-                    requestResult = exhibitorResult;
 
                     if (requestResult)
                     {

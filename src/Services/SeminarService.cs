@@ -95,8 +95,7 @@ namespace RenreLia.Services
         public async Task<List<SeminarDTO>> GetFavouriteSeminars()
         {
             var favouriteSeminarIds = (await _seminarProfileRepository.GetAll()).Where(s => s.IsFavourite).Select(s => s.SeminarId);
-            var result = await _seminarRepository.Get(s => favouriteSeminarIds.Contains(s.Id));
-            var seminars = result;
+            var seminars = await _seminarRepository.Get(s => favouriteSeminarIds.Contains(s.Id));
             await this.FillSeminarsRelations(seminars);
 
             return seminars;
@@ -171,8 +170,7 @@ namespace RenreLia.Services
         /// </summary>
         public async Task FillSeminarRelations(SeminarDTO seminar)
         {
-            var speakers = await _seminarSpeakerRepository.Get(s=>s.SeminarId == seminar.Id);
-            seminar.Speakers = speakers;
+            seminar.Speakers = await _seminarSpeakerRepository.Get(s=>s.SeminarId == seminar.Id);
             seminar.Tags = await _seminarTagRepository.Get(s => s.SeminarId == seminar.Id);
             var profile = (await _seminarProfileRepository.Get(s=>s.SeminarId == seminar.Id)).FirstOrDefault();
 
@@ -193,8 +191,7 @@ namespace RenreLia.Services
 
             foreach (var seminar in seminars)
             {
-                var speakers = await _seminarSpeakerRepository.Get(s=>s.SeminarId == seminar.Id);
-                seminar.Speakers = speakers;
+                seminar.Speakers = await _seminarSpeakerRepository.Get(s=>s.SeminarId == seminar.Id);
                 seminar.Tags = await _seminarTagRepository.Get(s => s.SeminarId == seminar.Id);
             }
             // Seminars without a stored profile get an unsaved default, so Profile is never null
@@ -239,37 +236,27 @@ namespace RenreLia.Services
 
         public async Task<RegistrationSeminarBookingStatusResponse> CheckIfSeminarBookingExistForEventRegistrationAndIfSeminarIsFullyBooked(Guid seminarId)
         {
-            var result = await _restApiClient.GetAsync<RegistrationSeminarBookingStatusResponse>($"Seminar/CheckIfSeminarBookingExistForEventRegistrationAndIfSeminarIsFullyBooked?seminarId={seminarId}&eventRegistrationId={_sessionManager.Registration.RegistrationId}", ERestServiceType.DefaultService);
-
-            return result;
+            return await _restApiClient.GetAsync<RegistrationSeminarBookingStatusResponse>($"Seminar/CheckIfSeminarBookingExistForEventRegistrationAndIfSeminarIsFullyBooked?seminarId={seminarId}&eventRegistrationId={_sessionManager.Registration.RegistrationId}", ERestServiceType.DefaultService);
         }
 
         public async Task<bool> CheckIfRegistrationBookingsLimitExceeded()
         {
-            var result = await _restApiClient.GetAsync<bool>($"Seminar/CheckIfRegistrationBookingsLimitExceeded?eventRegistrationId={_sessionManager.Registration.RegistrationId}", ERestServiceType.DefaultService);
-
-            return result;
+            return await _restApiClient.GetAsync<bool>($"Seminar/CheckIfRegistrationBookingsLimitExceeded?eventRegistrationId={_sessionManager.Registration.RegistrationId}", ERestServiceType.DefaultService);
         }
 
         public async Task<bool> CheckIfSeminarFullyBooked(Guid seminarId)
         {
-            var result = await _restApiClient.GetAsync<bool>($"Seminar/CheckIfSeminarFullyBooked?seminarId={seminarId}", ERestServiceType.DefaultService);
-
-            return result;
+            return await _restApiClient.GetAsync<bool>($"Seminar/CheckIfSeminarFullyBooked?seminarId={seminarId}", ERestServiceType.DefaultService);
         }
 
         public async Task<List<EventRegistrationSeminarBookingDTO>> GetAllSeminarBookings()
         {
-            var result = await _restApiClient.GetAsync<List<EventRegistrationSeminarBookingDTO>>($"Seminar/GetAllSeminarBookings?eventRegistrationId={_sessionManager.Registration.RegistrationId}", ERestServiceType.QueryService);
-
-            return result;
+            return await _restApiClient.GetAsync<List<EventRegistrationSeminarBookingDTO>>($"Seminar/GetAllSeminarBookings?eventRegistrationId={_sessionManager.Registration.RegistrationId}", ERestServiceType.QueryService);
         }
 
         public async Task<List<SimpleSeminarTrackDTO>> GetSeminarTracksToBookBeforeBookingSeminar(Guid seminarId, int seminarPlannerId)
         {
-            var result = await _restApiClient.GetAsync<List<SimpleSeminarTrackDTO>>($"Seminar/GetSeminarTracksToBookBeforeBookingSeminar?seminarId={seminarId}&seminarPlannerId={seminarPlannerId}", ERestServiceType.DefaultService);
-
-            return result;
+            return await _restApiClient.GetAsync<List<SimpleSeminarTrackDTO>>($"Seminar/GetSeminarTracksToBookBeforeBookingSeminar?seminarId={seminarId}&seminarPlannerId={seminarPlannerId}", ERestServiceType.DefaultService);
         }
     }
 }

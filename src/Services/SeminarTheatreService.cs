@@ -43,13 +43,7 @@ namespace RenreLia.Services
         public async Task<DateTime?> GetLastSyncDate()
         {
             IList<SeminarTheatreDTO> seminarTheatres = (await _seminarTheatreRepository.GetAll()).Where(z => z.VenueId == _sessionManager.VenueId).ToList();
-            IList<SeminarTheatreDTO> seminarTheatreTable = seminarTheatres.OrderByDescending(z => z.LastModifiedDate).ToList();
-            SeminarTheatreDTO seminarTheatre = seminarTheatreTable.FirstOrDefault();
-            var lastModifiedDate = seminarTheatre?.LastModifiedDate;
-
-            return lastModifiedDate;
-
-
+            return seminarTheatres.OrderByDescending(z => z.LastModifiedDate).FirstOrDefault()?.LastModifiedDate;
         }
 
         /// <summary>
