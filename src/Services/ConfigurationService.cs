@@ -64,7 +64,7 @@ namespace RenreLia.Services
             {
                 // A boxed Guid unboxes to Guid?, so the cast holds; missing or unparseable text
                 // gives null.
-                return Guid.TryParse(rawValue?.ToString(), out Guid value) ? (TResult)(object)value : default(TResult);
+                return Guid.TryParse(rawValue, out Guid value) ? (TResult)(object)value : default(TResult);
             }
 
             if (typeof(TResult) == typeof(string))
@@ -74,7 +74,7 @@ namespace RenreLia.Services
 
             if (typeof(TResult) == typeof(bool?))
             {
-                return bool.TryParse(rawValue?.ToString(), out bool value) ? (TResult)(object)value : default(TResult);
+                return bool.TryParse(rawValue, out bool value) ? (TResult)(object)value : default(TResult);
             }
 
             return default(TResult);
