@@ -56,15 +56,12 @@ namespace RenreLia.Services
                 // The date is sent to four fractional-second digits and carries no time-zone
                 // designator.
                 eventInfoDTOs = await _restApiClient.GetAsync<List<EventInfoDTO>>(
-                       "EventInfo/GetAll?venueId=" +
-                                     string.Format("{0}&lastSyncDate={1}",
-                                     _sessionManager.VenueId,
-                                     lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)), ERestServiceType.QueryService);
+                       $"EventInfo/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
             }
             else
             {
                 eventInfoDTOs = await _restApiClient.GetAsync<List<EventInfoDTO>>(
-                       "EventInfo/GetAll?venueId=" + string.Format("{0}", _sessionManager.VenueId), ERestServiceType.QueryService);
+                       $"EventInfo/GetAll?venueId={_sessionManager.VenueId}", ERestServiceType.QueryService);
             }
 
             // Entries are saved one at a time, so an early failure keeps those already saved.

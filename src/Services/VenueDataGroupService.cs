@@ -46,11 +46,11 @@ namespace RenreLia.Services
 			// changes since it, sent with four fractional-second digits.
 			if (lastSyncDate != null)
 				venueDataGroupData = await _restApiClient.GetAsync<List<VenueDataGroupDTO>>(
-					$@"VenueDataGroup/GetAll?venueId={$"{_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}"}", ERestServiceType.QueryService);
+					$"VenueDataGroup/GetAll?venueId={_sessionManager.VenueId}&lastSyncDate={lastSyncDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.ffff", CultureInfo.InvariantCulture)}", ERestServiceType.QueryService);
 			else
 				venueDataGroupData =
 					await _restApiClient.GetAsync<List<VenueDataGroupDTO>>(
-						$@"VenueDataGroup/GetAll?venueId={$"{_sessionManager.VenueId}"}", ERestServiceType.QueryService);
+						$"VenueDataGroup/GetAll?venueId={_sessionManager.VenueId}", ERestServiceType.QueryService);
 
 			// Saved one at a time, so a failure stops the loop with earlier groups already stored.
 			foreach (var item in venueDataGroupData)
