@@ -38,44 +38,44 @@ namespace RenreLia.Infrastructure.CustomControls
             _starsImages = new List<Image> {img1, img2, img3, img4, img5};
             SetNumberOfFilledStars(Rating);
 
-            var tappedToRateTheSeconStarGestureRecognizer = new TapGestureRecognizer();
-            tappedToRateTheSeconStarGestureRecognizer.Tapped += (s, e) =>
+            var tappedToRateTheFifthStarGestureRecognizer = new TapGestureRecognizer();
+            tappedToRateTheFifthStarGestureRecognizer.Tapped += (s, e) =>
             {
                 // handle the tap
                 Rating = 5;
             };
 
-            img5.GestureRecognizers.Add(tappedToRateTheSeconStarGestureRecognizer);
+            img5.GestureRecognizers.Add(tappedToRateTheFifthStarGestureRecognizer);
 
-            var tappedToRateTheSeconFourthStarGestureRecognizer = new TapGestureRecognizer();
-            tappedToRateTheSeconFourthStarGestureRecognizer.Tapped += (s, e) =>
+            var tappedToRateTheFourthStarGestureRecognizer = new TapGestureRecognizer();
+            tappedToRateTheFourthStarGestureRecognizer.Tapped += (s, e) =>
             {
                 // handle the tap
                 Rating = 4;
             };
 
-            img4.GestureRecognizers.Add(tappedToRateTheSeconFourthStarGestureRecognizer);
+            img4.GestureRecognizers.Add(tappedToRateTheFourthStarGestureRecognizer);
 
-            var tappedToRateTheSeconThirdStarGestureRecognizer = new TapGestureRecognizer();
-            tappedToRateTheSeconThirdStarGestureRecognizer.Tapped += (s, e) =>
+            var tappedToRateTheThirdStarGestureRecognizer = new TapGestureRecognizer();
+            tappedToRateTheThirdStarGestureRecognizer.Tapped += (s, e) =>
             {
                 // handle the tap
                 Rating = 3;
             };
 
-            img3.GestureRecognizers.Add(tappedToRateTheSeconThirdStarGestureRecognizer);
+            img3.GestureRecognizers.Add(tappedToRateTheThirdStarGestureRecognizer);
 
-            var tappedToRateTheSeconSecondStarGestureRecognizer = new TapGestureRecognizer();
-            tappedToRateTheSeconSecondStarGestureRecognizer.Tapped += (s, e) =>
+            var tappedToRateTheSecondStarGestureRecognizer = new TapGestureRecognizer();
+            tappedToRateTheSecondStarGestureRecognizer.Tapped += (s, e) =>
             {
                 // handle the tap
                 Rating = 2;
             };
 
-            img2.GestureRecognizers.Add(tappedToRateTheSeconSecondStarGestureRecognizer);
+            img2.GestureRecognizers.Add(tappedToRateTheSecondStarGestureRecognizer);
 
-            var tappedToRateTheSeconStar1GestureRecognizer = new TapGestureRecognizer();
-            tappedToRateTheSeconStar1GestureRecognizer.Tapped += (s, e) =>
+            var tappedToRateTheFirstStarGestureRecognizer = new TapGestureRecognizer();
+            tappedToRateTheFirstStarGestureRecognizer.Tapped += (s, e) =>
             {
                 // The first star toggles: tapping it at rating 1 clears to 0, at any other rating
                 // sets 1.
@@ -85,7 +85,7 @@ namespace RenreLia.Infrastructure.CustomControls
                     Rating = 0;
             };
 
-            img1.GestureRecognizers.Add(tappedToRateTheSeconStar1GestureRecognizer);
+            img1.GestureRecognizers.Add(tappedToRateTheFirstStarGestureRecognizer);
         }
   
         /// <summary>
