@@ -43,8 +43,7 @@ namespace RenreLia.Services
             var dbEventInfos = await _eventInfoRepository.GetAll();
             return dbEventInfos
                 .OrderByDescending(z => z.LastModifiedDate)
-                .FirstOrDefault()?
-                .LastModifiedDate;
+                .FirstOrDefault()?.LastModifiedDate;
         }
 
         public async Task DownloadRecords(DateTime? lastSyncDate)
