@@ -70,7 +70,7 @@ namespace RenreLia.ViewModel.Programme
             // SeminarTracks or SetTracksToShow.
             ToggleSearchByTrackCommand = new Command(() => _navigationManager.Navigation.PushAsync(new SearchByTrackPage(this)));
 
-            ToogleSearchByTheatreCommand = new Command(() => _navigationManager.Navigation.PushAsync(new SearchByTheatrePage(this)));
+            ToggleSearchByTheatreCommand = new Command(() => _navigationManager.Navigation.PushAsync(new SearchByTheatrePage(this)));
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace RenreLia.ViewModel.Programme
 
         public ICommand ToggleSearchByTrackCommand { get; }
 
-        public ICommand ToogleSearchByTheatreCommand { get; }
+        public ICommand ToggleSearchByTheatreCommand { get; }
 
         public bool EnableSeminarTheatre { get; set; }
 

@@ -43,7 +43,7 @@ namespace RenreLia.Views.Program
             {
                 ToolbarItem itemSearchByTheatre = new ToolbarItem
                 {
-                    Command = (BindingContext as ProgramViewModel).ToogleSearchByTheatreCommand,
+                    Command = (BindingContext as ProgramViewModel).ToggleSearchByTheatreCommand,
                     Icon = (FileImageSource)"pin.png",
                     Order = ToolbarItemOrder.Secondary,
                 };
