@@ -148,96 +148,97 @@ namespace RenreLia.ViewModel.Menu
         private MasterPageItem BuildMasterPageItem(MenuItemDTO menuItem)
         {
             var masterPageItem = new MasterPageItem();
-            switch (menuItem.TypeId)
+            switch ((MenuItemType)menuItem.TypeId)
             {
-                case 1:
+                case MenuItemType.Home:
                     masterPageItem.Title = AppResource.Menu_HomePage;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.home.png");
                     masterPageItem.TargetType = typeof(RenreLia.HomePage);
                     break;
-                case 2:
+                case MenuItemType.Exhibitor:
                     masterPageItem.Title = AppResource.Home_ExhibitorsList;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.exhibitor.png");
                     masterPageItem.TargetType = typeof(ExhibitorPage);
                     break;
-                case 3:
+                case MenuItemType.Speaker:
                     masterPageItem.Title = AppResource.Home_Speakers;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.speaker.png");
                     masterPageItem.TargetType = typeof(SpeakerPage);
                     break;
-                case 4:
+                case MenuItemType.Programme:
                     masterPageItem.Title = AppResource.Home_Program;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.programme.png");
                     masterPageItem.TargetType = typeof(SeminarPage);
                     break;
-                case 5:
+                case MenuItemType.EventInfo:
                     masterPageItem.Title = AppResource.Home_EventInfo;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.info.png");
                     masterPageItem.TargetType = typeof(EventInfoPage);
                     break;
-                case 6:
+                case MenuItemType.EventPlanner:
                     masterPageItem.Title = AppResource.Menu_Favourite;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.eventplanner.png");
                     masterPageItem.TargetType = typeof(EventPlannerTabbedPage);
                     break;
-                case 7:
+                case MenuItemType.Meetup:
                     masterPageItem.Title = AppResource.Home_Meetup;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.meetup.png");
                     masterPageItem.TargetType = typeof(MeetupPage);
                     break;
-                case 8:
+                case MenuItemType.PushNotification:
                     masterPageItem.Title = AppResource.Home_Notifications;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.notification.png");
                     masterPageItem.TargetType = typeof(PushNotificationPage);
                     break;
-                case 9:
+                case MenuItemType.FloorPlan:
                     masterPageItem.Title = AppResource.Home_FloorPlan;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.floorplan.png");
                     masterPageItem.TargetType = typeof(RenreLia.Views.FloorPlan.FloorPlan);
                     break;
-                // Opens the same page as case 2, told apart only by the true passed in Params.
-                case 10:
+                // Opens the same page as the Exhibitor case, told apart only by the true passed in
+                // Params.
+                case MenuItemType.MeetTheBuyer:
                     masterPageItem.Title = AppResource.Home_MeetTheBuyer;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.meet-buyer.png");
                     masterPageItem.TargetType = typeof(ExhibitorPage);
                     masterPageItem.Params = new object[] { true };
                     break;
-                case 11:
+                case MenuItemType.Community:
                     masterPageItem.Title = AppResource.Home_Community;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.bubbleSpeech.png");
                     masterPageItem.TargetType = typeof(CommunityPage);
                     break;
-                case 12:
+                case MenuItemType.BusinessCard:
                     masterPageItem.Title = AppResource.Home_BusinessCard;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.qrCode.png");
                     masterPageItem.TargetType = typeof(BusinessCardQrCodePage);
                     break;
-                case 13:
+                case MenuItemType.ContentCollect:
                     masterPageItem.Title = AppResource.Menu_ContentCollect;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.scan.png");
                     masterPageItem.TargetType = typeof(Views.ContentCollect.ContentCollect);
                     break;
-                case 14:
+                case MenuItemType.Attendees:
                     masterPageItem.Title = AppResource.Home_Attendees;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.attendees.png");
                     masterPageItem.TargetType = typeof(AttendeesPage);
                     break;
-                case 15:
+                case MenuItemType.EBadge:
                     masterPageItem.Title = AppResource.Home_MyEBadge;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.eBadge.png");
                     masterPageItem.TargetType = typeof(MyEBadgePage);
                     break;
-                case 16:
+                case MenuItemType.Poll:
                     masterPageItem.Title = AppResource.Home_Poll;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.poll.png");
                     masterPageItem.TargetType = typeof(PollPage);
                     break;
-                case 17:
+                case MenuItemType.Sponsor:
                     masterPageItem.Title = AppResource.Home_Sponsor;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.sponsor.png");
                     masterPageItem.TargetType = typeof(Views.CustomPage.CustomPage);
                     break;
-                case 18:
+                case MenuItemType.ExhibitorOffer:
                     masterPageItem.Title = AppResource.Home_ExhibitorOffer;
                     masterPageItem.ImageSource = ImageSource.FromResource("RenreLia.Images.Menu.event-offer.png");
                     masterPageItem.TargetType = typeof(EventOffersPage);
