@@ -111,11 +111,11 @@ namespace RenreLia.ViewModel.Programme
                 // is visible. Otherwise the text filter is dropped.
                 if (SearchVisible)
                 {
-                    var _ = LoadAndFilter(SearchText);
+                    _ = LoadAndFilter(SearchText);
                     return;
                 }
 
-                var __ = LoadAndFilter();
+                _ = LoadAndFilter();
             }
         }
 
@@ -129,11 +129,11 @@ namespace RenreLia.ViewModel.Programme
 
                 if (SearchVisible)
                 {
-                    var _ = LoadAndFilter(SearchText);
+                    _ = LoadAndFilter(SearchText);
                     return;
                 }
 
-                var __ = LoadAndFilter();
+                _ = LoadAndFilter();
             }
         }
 
