@@ -47,8 +47,7 @@ namespace RenreLia.ViewModel.Community {
             // Topics without comments sort by their creation date, so a topic created at 10:00 and
             // commented on at 12:00 comes before one created at 11:00 with no comments.
             Topics = new ObservableCollection<TopicDTO>(topics.OrderByDescending(topic => topic.LastCommentCreatedDate ?? topic.CreatedDate));
-            var canCreateTopic = await _communityService.CanCreateCommunityWallTopic();
-            CanCreateTopic = canCreateTopic;
+            CanCreateTopic = await _communityService.CanCreateCommunityWallTopic();
             foreach (var topic in Topics) {
                 // Ownership is compared against the signed-in registration, so the session must
                 // hold one.

@@ -60,8 +60,7 @@ namespace RenreLia.ViewModel.ContentCollect
 
         public async Task LoadExhibitors()
         {
-            var exhibitors = await _contentCollectService.GetContentCollectExhibitorDTO();
-            Exhibitors = exhibitors;
+            Exhibitors = await _contentCollectService.GetContentCollectExhibitorDTO();
         }
         
         public ICommand StartScanningCommand { get; }

@@ -496,8 +496,7 @@ namespace RenreLia.ViewModel.HomePage
           {
             if (NoOfPendingMeetings > 0)
             {
-              var newLabel = AppResource.Global_New + string.Format(" ({0})", NoOfPendingMeetings);
-              item.Label = newLabel;
+              item.Label = AppResource.Global_New + string.Format(" ({0})", NoOfPendingMeetings);
             }
             else
             {

@@ -52,8 +52,7 @@ namespace RenreLia.ViewModel.Meetup
             // stays unset.
             if (SelectMeetingLocationWhenApproveMeeting && MeetingParticipantStatus == EMeetingParticipantStatus.ACCEPTED)
             {
-                var availableLocations = await _meetupService.GetAvailableMeetingLocations(Meeting.MeetingId);
-                Locations = availableLocations;
+                Locations = await _meetupService.GetAvailableMeetingLocations(Meeting.MeetingId);
                 // This adds the sentinel to the list returned by the service, so it always appears
                 // last.
                 Locations.Add(_otherLocation);

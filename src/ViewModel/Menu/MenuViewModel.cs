@@ -76,8 +76,7 @@ namespace RenreLia.ViewModel.Menu
                 if (numberOfNewMeets > 0)
                 {
                     // For example, 3 pending requests give the Global_New text followed by " (3)".
-                    var newMenuLabel = $"{AppResource.Global_New} ({numberOfNewMeets})";
-                    meetupPageItem.Label = newMenuLabel;
+                    meetupPageItem.Label = $"{AppResource.Global_New} ({numberOfNewMeets})";
                 }
                 else
                 {

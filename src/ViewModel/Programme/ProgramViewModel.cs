@@ -151,8 +151,7 @@ namespace RenreLia.ViewModel.Programme
                 await _navigationManager.Navigation.PushAsync(new SearchByTrackPage(this));
             }
 
-            var proceedingsUrl = await _configurationService.GetLocalSettingValue(ESettingType.ProceedingsUrl);
-            ProceedingsUrl = proceedingsUrl;
+            ProceedingsUrl = await _configurationService.GetLocalSettingValue(ESettingType.ProceedingsUrl);
             SponsorBannerViewModel = Infrastructure.ViewModelLocator.ViewModelLocator.SponsorBannerViewModel;
 
             await LoadAndFilter();

@@ -325,9 +325,7 @@ namespace RenreLia.ViewModel.Programme
         public async Task CheckIfSeminarBookingExistForEventRegistrationAndIfSeminarIsFullyBooked()
         {
             var response = await _seminarService.CheckIfSeminarBookingExistForEventRegistrationAndIfSeminarIsFullyBooked(Seminar.Id);
-            bool isRegistrationSeminarBookingsLimitExceeded = await _seminarService.CheckIfRegistrationBookingsLimitExceeded();
-
-            IsRegistrationSeminarBookingsLimitExceeded = isRegistrationSeminarBookingsLimitExceeded;
+            IsRegistrationSeminarBookingsLimitExceeded = await _seminarService.CheckIfRegistrationBookingsLimitExceeded();
             IsSeminarFullyBooked = response.SeminarFullyBooked;
             // An existing booking is split in two. If it was just added in this session it counts
             // as "added now", otherwise as already existing. At most one of the two is true.
