@@ -152,7 +152,7 @@ namespace RenreLia.ViewModel.Profile
 
                 if (details.PhotoId != null)
                 {
-                    UserPhoto = (ImageSource)_imageUriProvider.GetUri(details.PhotoId.Value);
+                    UserPhoto = _imageUriProvider.GetUri(details.PhotoId.Value);
                     PhotoId = details.PhotoId.Value;
                 }
                 else
