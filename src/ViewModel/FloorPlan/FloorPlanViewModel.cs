@@ -55,7 +55,7 @@ namespace RenreLia.ViewModel.FloorPlan
             // Inserted into the container unescaped, next to the image that uses '#image-map'. The
             // stand lookup expects area elements with coords whose href ends in "/" plus the stand
             // number.
-            string appendTest = await _configurationService.GetLocalSettingValue<string>(ESettingType.FloorPlanMapping);
+            string floorPlanMapping = await _configurationService.GetLocalSettingValue<string>(ESettingType.FloorPlanMapping);
 
             // The marker script is emitted only when StandNumber is non-empty. It centres a 50x50
             // marker on the matching area, and the -50/-25 offsets put the marker's bottom-centre
@@ -74,7 +74,7 @@ namespace RenreLia.ViewModel.FloorPlan
 				                   <div id='container'>
 				                       <img id='test1' style='margin:0% 0% 0% 0%' src='data:image/png;base64,{Base64ToDisplay}' border='0' usemap='#image-map' alt='' />
 
-				{appendTest}
+				{floorPlanMapping}
 
 				                   </div>
 				               <style>
