@@ -479,11 +479,11 @@ namespace RenreLia.ViewModel.HomePage
         NoOfPendingMeetings = _noOfPendingMeetings;
         MeetupLabel = AppResource.Home_Meetup + string.Format(" ({0})", this.NoOfPendingMeetings);
 
-        var menuLabel = ((entry.BindingContext as HomePageMenuItemViewModel));
-        menuLabel.Label = MeetupLabel;
+        var meetupItem = entry.BindingContext as HomePageMenuItemViewModel;
+        meetupItem.Label = MeetupLabel;
         // The star is shown only for a positive count, and it is cleared when the count drops back
         // to zero.
-        menuLabel.LittleIcon = _noOfPendingMeetings > 0 ? ImageSource.FromResource("RenreLia.Images.star.png") : null;
+        meetupItem.LittleIcon = _noOfPendingMeetings > 0 ? ImageSource.FromResource("RenreLia.Images.star.png") : null;
         OnPropertyChanged("Label");
         OnPropertyChanged("LittleIcon");
 
