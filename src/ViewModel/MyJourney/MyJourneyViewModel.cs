@@ -96,17 +96,17 @@ namespace RenreLia.ViewModel.MyJourney
 
             foreach (var grouping in grouped)
             {
-                var grouped2 = new Group<Scan>(grouping.Key);
+                var dayGroup = new Group<Scan>(grouping.Key);
 
                 foreach (var scan in grouping)
                 {
-                    grouped2.Add(scan);
+                    dayGroup.Add(scan);
                     // After sorting, First is the day's newest scan and Last its oldest.
                     grouping.Last().IsLast = true;
                     grouping.First().IsFirstInDay = true;
                 }
 
-                Scans.Add(grouped2);
+                Scans.Add(dayGroup);
             }
         }
 
