@@ -46,10 +46,10 @@ namespace RenreLia.ViewModel.Favourite
             // OrderBy is stable, so exhibitors with equal names keep the order the service
             // returned them in. It uses the current culture's string comparison, and a null name
             // sorts first.
-            var filteredList = exhibitorsList.OrderBy(ex => ex.Name).ToList();
+            var sortedList = exhibitorsList.OrderBy(ex => ex.Name).ToList();
             // This replaces the collection rather than editing it, so the setter's change
             // notification makes the bound list rebind.
-            Exhibitors = new ObservableCollection<ExhibitorDTO>(filteredList);
+            Exhibitors = new ObservableCollection<ExhibitorDTO>(sortedList);
         }
 
         public ObservableCollection<ExhibitorDTO> Exhibitors
