@@ -124,17 +124,17 @@ namespace RenreLia.ViewModel.Programme
                 _programViewModel.SetTagsToShow(_seminarTags.Where(z => z.Selected == true).ToList());
 
                 // Any other parameter, including null, leaves the popup open.
-                var newPage = page as SearchByTagPage;
-                if (newPage != null)
-                    await PopupNavigation.RemovePageAsync(newPage);
+                var tagPage = page as SearchByTagPage;
+                if (tagPage != null)
+                    await PopupNavigation.RemovePageAsync(tagPage);
             }
         }
 
         private async void Cancel(object page)
         {
-            var newPage = page as SearchByTagPage;
-            if (newPage != null)
-                await PopupNavigation.RemovePageAsync(newPage);
+            var tagPage = page as SearchByTagPage;
+            if (tagPage != null)
+                await PopupNavigation.RemovePageAsync(tagPage);
         }
 
         #endregion //EventHandlers
