@@ -142,11 +142,11 @@ namespace RenreLia.ViewModel.Speaker
             }
 
             var groupedRecords =
-                from z in speakers
-                let res = z.Surname.ToUpper().ToCharArray().Where(w => char.IsLetterOrDigit(w)).FirstOrDefault()
-                group z by res into z
-                orderby z.Key
-                select z;
+                from speaker in speakers
+                let initial = speaker.Surname.ToUpper().ToCharArray().Where(w => char.IsLetterOrDigit(w)).FirstOrDefault()
+                group speaker by initial into initialGroup
+                orderby initialGroup.Key
+                select initialGroup;
 
             // A newer call cancels this token, so a load overtaken while awaiting the database
             // returns here instead of overwriting the newer result.
