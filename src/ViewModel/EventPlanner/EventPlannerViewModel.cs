@@ -135,9 +135,9 @@ namespace RenreLia.ViewModel.EventPlanner
 
                     var planRecordsGroupedByDay = new JourneyPlannerRecordsGroupedByDay(item.Key);
 
-                    foreach (var i in item)
+                    foreach (var record in item)
                     {
-                        planRecordsGroupedByDay.Add(i);
+                        planRecordsGroupedByDay.Add(record);
                     }
 
                     // Day 1 is the event date, so Day 3 shows Event.Date plus 2 days. The text
