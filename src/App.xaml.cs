@@ -45,12 +45,12 @@ namespace RenreLia
             BootStrapper.Initialize<SessionManager>(Container, new DependencyServiceWrapper());
 
             //set resource culture name
-            var configuraion = Container.Resolve<IConfiguration>();
+            var configuration = Container.Resolve<IConfiguration>();
             // Set before InitializeComponent so x:Static AppResource strings in App.xaml resolve
             // in the configured culture; DefaultThreadCurrentCulture also covers threads started
             // later.
-            AppResource.Culture = configuraion.Culture;
-            CultureInfo.DefaultThreadCurrentCulture = configuraion.Culture;
+            AppResource.Culture = configuration.Culture;
+            CultureInfo.DefaultThreadCurrentCulture = configuration.Culture;
 
             //initialize and define view models instance
             ViewModelLocator.InitializeViewModelLocator(Container);
