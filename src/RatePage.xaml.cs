@@ -56,8 +56,6 @@ namespace RenreLia
             }
         }
 
-        private double content1;
-
         private void Content_SizeChanged(object sender, EventArgs e)
         {
             // Content shorter than 70% of the page keeps fixed margins.

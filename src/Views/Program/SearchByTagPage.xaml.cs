@@ -68,7 +68,6 @@ namespace RenreLia.Views.Program
         }
 
 
-        private double content1;
         private int space;
         
         private void RatePage_SizeChanged(object sender, EventArgs e)
