@@ -25,7 +25,7 @@ namespace RenreLia.Views.Program
             _programViewModel = programViewModel;
             if (Device.RuntimePlatform == "iOS")
             {
-                SizeChanged += RatePage_SizeChanged;
+                SizeChanged += SearchByTagPage_SizeChanged;
             }
             Animation = new UserAnimation();
             InitializeComponent();
@@ -70,7 +70,7 @@ namespace RenreLia.Views.Program
 
         private int space;
         
-        private void RatePage_SizeChanged(object sender, EventArgs e)
+        private void SearchByTagPage_SizeChanged(object sender, EventArgs e)
         {
             var View = (sender as SearchByTagPage);
             // At 405 or less, the top padding is 5 and the bottom -100. Above that, a 400-unit

@@ -21,7 +21,7 @@ namespace RenreLia.Views.Scanner
 
             if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
             {
-                SizeChanged += RatePage_SizeChanged;
+                SizeChanged += SearchByTagPage_SizeChanged;
             }
 
             // Set before InitializeComponent so the fade animation is in place before the popup is
@@ -67,7 +67,7 @@ namespace RenreLia.Views.Scanner
             ForceLayout();
         }
 
-        private void RatePage_SizeChanged(object sender, System.EventArgs e)
+        private void SearchByTagPage_SizeChanged(object sender, System.EventArgs e)
         {
             SearchByTagPage page = sender as SearchByTagPage;
 
