@@ -61,8 +61,8 @@ namespace RenreLia.Views.Program
             }
             else
             {
-                int val = (int)Math.Floor((Height - 400) / 2);
-                innerContent.Margin = new Thickness(50, val, 50, val);
+                int space = (int)Math.Floor((Height - 400) / 2);
+                innerContent.Margin = new Thickness(50, space, 50, space);
             }
             ForceLayout();
         }
@@ -72,19 +72,19 @@ namespace RenreLia.Views.Program
         
         private void SearchByTagPage_SizeChanged(object sender, EventArgs e)
         {
-            var View = (sender as SearchByTagPage);
+            var popupPage = sender as SearchByTagPage;
             // At 405 or less, the top padding is 5 and the bottom -100. Above that, a 400-unit
             // block is centred: height 1000 gives 300 on each side.
-            if (View.Height <= 405)
+            if (popupPage.Height <= 405)
             {
-                View.Padding = new Thickness(50, 5, 50, -100);
+                popupPage.Padding = new Thickness(50, 5, 50, -100);
             }
             else
             {
-                space = (int)Math.Floor((View.Height - 400) / 2);
-                View.Padding = new Thickness(50, space, 50, space);
+                space = (int)Math.Floor((popupPage.Height - 400) / 2);
+                popupPage.Padding = new Thickness(50, space, 50, space);
             }
-            View.ForceLayout();
+            popupPage.ForceLayout();
         }
     }
 
