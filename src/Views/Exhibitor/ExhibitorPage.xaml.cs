@@ -32,7 +32,7 @@ namespace RenreLia.Views.Exhibitor
                 Title = "Meet the Buyer";
             }
 
-            if (Device.RuntimePlatform == "UWP")
+            if (Device.RuntimePlatform == Device.UWP)
             {
                 ToolbarItems.Add(new ToolbarItem
                 {

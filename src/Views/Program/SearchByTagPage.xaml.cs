@@ -23,14 +23,14 @@ namespace RenreLia.Views.Program
         public SearchByTagPage(ProgramViewModel programViewModel)
         {
             _programViewModel = programViewModel;
-            if (Device.RuntimePlatform == "iOS")
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 SizeChanged += SearchByTagPage_SizeChanged;
             }
             Animation = new UserAnimation();
             InitializeComponent();
 
-            if(Device.RuntimePlatform != "iOS")
+            if(Device.RuntimePlatform != Device.iOS)
             {
                 this.content.SizeChanged += Content_SizeChanged;
             }

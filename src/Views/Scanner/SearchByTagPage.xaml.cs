@@ -19,7 +19,7 @@ namespace RenreLia.Views.Scanner
         {
             _programViewModel = programViewModel;
 
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 SizeChanged += SearchByTagPage_SizeChanged;
             }
@@ -35,7 +35,7 @@ namespace RenreLia.Views.Scanner
             // iOS already sizes through the page's SizeChanged, subscribed above. Other platforms
             // react to the inner content's size, which needs InitializeComponent to have created
             // it.
-            if (Xamarin.Forms.Device.RuntimePlatform != "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform != Xamarin.Forms.Device.iOS)
             {
                 content.SizeChanged += Content_SizeChanged;
             }

@@ -17,7 +17,7 @@ namespace RenreLia.Views.Speaker
             Title = AppResource.Speaker_Title;
 
             // Only UWP gets a toolbar refresh button.
-            if (Device.RuntimePlatform == "UWP")
+            if (Device.RuntimePlatform == Device.UWP)
             {
                 ToolbarItems.Add(new ToolbarItem
                 {
