@@ -27,8 +27,8 @@ namespace RenreLia.Views.Chat
 
 
             // Filtering runs both when search is pressed and on every text change.
-            searchBar.SearchButtonPressed += (sender2, e2) => FilterContacts(searchBar.Text);
-            searchBar.TextChanged += (sender2, e2) => FilterContacts(searchBar.Text);
+            searchBar.SearchButtonPressed += (sender, e) => FilterContacts(searchBar.Text);
+            searchBar.TextChanged += (sender, e) => FilterContacts(searchBar.Text);
         }
 
         async void FilterContacts(string filter)

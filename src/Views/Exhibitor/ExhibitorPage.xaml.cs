@@ -43,7 +43,7 @@ namespace RenreLia.Views.Exhibitor
             }
 
             // Each keystroke starts a load that nobody awaits, so several may overlap.
-            searchBar.TextChanged += (sender2, e2) =>
+            searchBar.TextChanged += (sender, e) =>
             {
                 Filter(searchBar.Text);
             };
