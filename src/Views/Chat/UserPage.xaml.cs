@@ -21,7 +21,7 @@ namespace RenreLia.Views.Chat
                 {
                     Icon = new FileImageSource { File = "sync64.png" },
                     Text = "Refresh",
-                    Command = new Command(OnSyncItems1)
+                    Command = new Command(SyncItems)
                 });
             }
 
@@ -35,7 +35,7 @@ namespace RenreLia.Views.Chat
         {
         }
 
-        public async void OnSyncItems1()
+        public async void SyncItems()
         {
             await RefreshItems(true);
         }
