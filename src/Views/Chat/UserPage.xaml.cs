@@ -77,7 +77,7 @@ namespace RenreLia.Views.Chat
             }
         }
 
-        void Exhibitors_OnItemTapped(object sender, ItemTappedEventArgs e)
+        void Users_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             // No chat id is passed, only the tapped user's id. An item that is not a UserQuery
             // throws here.

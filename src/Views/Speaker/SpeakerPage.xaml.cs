@@ -41,7 +41,7 @@ namespace RenreLia.Views.Speaker
             }
         }
 
-        private void Exhibitors_OnItemTapped(object sender, ItemTappedEventArgs e)
+        private void Speakers_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             Navigation.PushAsync(new SpeakerDetailsPage(e.Item as SpeakerDTO));
         }
