@@ -93,12 +93,12 @@ namespace RenreLia.Views.Chat
         /// Clearing the selection keeps rows from staying highlighted, so tapping the same row
         /// again still raises events.
         /// </summary>
-        private void MyListView_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
+        private void MessagesListView_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             MessagesListView.SelectedItem = null;
         }
 
-        private void MyListView_OnItemTapped(object sender, ItemTappedEventArgs e)
+        private void MessagesListView_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             MessagesListView.SelectedItem = null;
         }
