@@ -33,8 +33,6 @@ namespace RenreLia.Views.Chat
 
             MessagesListView.ItemsSource = _messages;
 
-            var app = Application.Current as App;
-
             SendButton.Clicked += SendButton_Clicked;
 
             // Runs on every change, including removals and resets. An empty list is skipped
@@ -54,16 +52,15 @@ namespace RenreLia.Views.Chat
             };
         }
 
-        async void ClientOnOnDataReceived(object sender, dynamic o)
+        async void ClientOnOnDataReceived(object sender, dynamic data)
         {
             // Parsing and adding run on the main thread because the collection is bound to the
             // list view. The payload is turned into its string form and then parsed as JSON into a
             // MessageDTO.
             Device.BeginInvokeOnMainThread(() =>
             {
-                dynamic messageContext = o;
-                MessageDTO temp = JsonConvert.DeserializeObject<MessageDTO>(Convert.ToString(messageContext));
-                _messages.AddRange(new List<MessageDTO> { temp });
+                MessageDTO message = JsonConvert.DeserializeObject<MessageDTO>(Convert.ToString(data));
+                _messages.AddRange(new List<MessageDTO> { message });
             });
         }
 
