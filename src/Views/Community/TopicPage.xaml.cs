@@ -26,18 +26,18 @@ namespace RenreLia.Views.Community
             ((RenreLia.ViewModel.Community.TopicViewModel)BindingContext).Topic = topic;
 
             // Topic label
-            var formattedString = new FormattedString();
+            var topicText = new FormattedString();
             // Bold caption followed by the plain topic text; the trailing space keeps the two
             // spans from running together.
-            formattedString.Spans.Add(new Span { Text = AppResource.Topic_ICreatedTopic + " ", FontAttributes = FontAttributes.Bold });
-            formattedString.Spans.Add(new Span { Text = topic.Topic });
-            topicLabel.FormattedText = formattedString;
+            topicText.Spans.Add(new Span { Text = AppResource.Topic_ICreatedTopic + " ", FontAttributes = FontAttributes.Bold });
+            topicText.Spans.Add(new Span { Text = topic.Topic });
+            topicLabel.FormattedText = topicText;
 
             // Description label
-            var formattedString2 = new FormattedString();
-            formattedString2.Spans.Add(new Span { Text = AppResource.Topic_Description + " ", FontAttributes = FontAttributes.Bold });
-            formattedString2.Spans.Add(new Span { Text = topic.Description });
-            descriptionLabel.FormattedText = formattedString2;
+            var descriptionText = new FormattedString();
+            descriptionText.Spans.Add(new Span { Text = AppResource.Topic_Description + " ", FontAttributes = FontAttributes.Bold });
+            descriptionText.Spans.Add(new Span { Text = topic.Description });
+            descriptionLabel.FormattedText = descriptionText;
         }
     }
 }
