@@ -7,11 +7,11 @@ namespace RenreLia.Views.Home
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class HomePageMenuEntry : StackLayout
 	{
-        public HomePageMenuEntry(HomePageMenuItemViewModel homePageViewModel)
+        public HomePageMenuEntry(HomePageMenuItemViewModel menuItemViewModel)
         {
             // Set before InitializeComponent so XAML bindings, including grid placement, resolve
             // immediately.
-            BindingContext = homePageViewModel;
+            BindingContext = menuItemViewModel;
 
 
             InitializeComponent();
