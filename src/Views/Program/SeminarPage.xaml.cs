@@ -64,11 +64,11 @@ namespace RenreLia.Views.Program
         /// Chains to this() so the view model exists first. The filter is set while AddToolbarItems
         /// may still be awaiting.
         /// </summary>
-        public SeminarPage(TagDTO tags) : this()
+        public SeminarPage(TagDTO tag) : this()
         {
             (BindingContext as ProgramViewModel).SetTagsToShow(new List<TagDTO>
             {
-                tags
+                tag
             });
         }
 
