@@ -54,8 +54,8 @@ namespace RenreLia.Views.Speaker
             // from a pushed seminar page.
             if (CrossConnectivity.Current.IsConnected)
             {
-                var _trackingService = App.Container.Resolve<ITrackingService>();
-                await _trackingService.SaveUserActivityTracking(ETrackingTypeDTO.SpeakerDetails, null, _speaker.Id);
+                var trackingService = App.Container.Resolve<ITrackingService>();
+                await trackingService.SaveUserActivityTracking(ETrackingTypeDTO.SpeakerDetails, null, _speaker.Id);
             }
         }
 
