@@ -23,14 +23,14 @@ namespace RenreLia.Views.Popups
         void NoWifiPopup_SizeChanged(object sender, EventArgs e)
         {
             // Calculating the actual height purely for designing purpose
-            var actualHeight = sender as NoWifiPopup;
+            var popup = sender as NoWifiPopup;
             // Keeps a 350-high band for the content. For example, a 750-high page gets (750 - 350)
             // / 2 = 200 padding at the top and bottom.
-            var newheight = (actualHeight.Height - 350) /2;
+            var newheight = (popup.Height - 350) /2;
             //Setting extra padding at the top to make it bottom sheet like popup
-            actualHeight.Padding = new Thickness(10, newheight, 10, newheight);
+            popup.Padding = new Thickness(10, newheight, 10, newheight);
             // Applies the new padding now instead of waiting for the next layout pass.
-            actualHeight.ForceLayout();
+            popup.ForceLayout();
 
         }
 
