@@ -130,7 +130,7 @@ namespace RenreLia.Views.Profile
             }
             catch (Exception ex)
             {
-                var ret = ex.Message;
+                var error = ex.Message;
             }
         }
 

@@ -85,7 +85,7 @@ namespace RenreLia.Views.Profile
             }
             catch (Exception ex)
             {
-                var ret = ex.Message;
+                var error = ex.Message;
             }
         }
 

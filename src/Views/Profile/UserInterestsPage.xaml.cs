@@ -67,7 +67,7 @@ namespace RenreLia.Views.Profile
 
                 // Where and Select are deferred. Items are read only when the sequence is
                 // enumerated, so exceptions from them surface there rather than inside this try.
-                var selected = selectMultipleBasePage.WrappedItems.Where(z => z.IsSelected).Select(z => z.Item.Id);
+                var selected = selectMultipleBasePage.WrappedItems.Where(wrappedTag => wrappedTag.IsSelected).Select(wrappedTag => wrappedTag.Item.Id);
             }
             catch (Exception ex)
             {
