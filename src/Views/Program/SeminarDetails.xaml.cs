@@ -70,9 +70,9 @@ namespace RenreLia.Views.Program
         {
             // Clears the selection before the clickable check, so a tapped row never stays
             // highlighted.
-            var listSender = sender as ListView;
-            if (listSender != null) 
-                listSender.SelectedItem = null;
+            var listView = sender as ListView;
+            if (listView != null) 
+                listView.SelectedItem = null;
             if (!_speakersClickable) 
                 return;
             var speaker = e.Item as SpeakerDTO;
@@ -84,14 +84,14 @@ namespace RenreLia.Views.Program
 
         private void ListView_OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var sendList = sender as ListView;
-            if (sendList != null)
+            var listView = sender as ListView;
+            if (listView != null)
             {
                 if (e.PropertyName == "ItemsSource")
                 {
                     // A null ItemsSource makes the product null, so the height falls to 0.
                     // Otherwise it is RowHeight times the item count, e.g. 60 × 3 rows = 180.
-                    sendList.HeightRequest = (sendList.RowHeight * sendList.ItemsSource?.GetCount()).GetValueOrDefault();
+                    listView.HeightRequest = (listView.RowHeight * listView.ItemsSource?.GetCount()).GetValueOrDefault();
                 }
             }
         }
