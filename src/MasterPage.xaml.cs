@@ -17,9 +17,9 @@ namespace RenreLia
             _menuPage = new MenuPage();
 
             Master = _menuPage;
-            var nvp = new NavigationPage(new HomePage());
-            nvp.On<iOS>().SetHideNavigationBarSeparator(true);
-            Detail = nvp;
+            var navigationPage = new NavigationPage(new HomePage());
+            navigationPage.On<iOS>().SetHideNavigationBarSeparator(true);
+            Detail = navigationPage;
             IsPresentedChanged += OnPresentedChanged;
             _menuPage.ListView.ItemSelected += OnItemSelected;
         }
