@@ -20,7 +20,7 @@ namespace RenreLia.Views.Gamification
 
             // This is a fixed sample list, and scans started from this page never add to it. Photo
             // ids repeat, so several rows share one photo.
-            List<ScannerRegistration> scannedPeoples = new List<ScannerRegistration>()
+            List<ScannerRegistration> scannedPeople = new List<ScannerRegistration>()
             {
                  new ScannerRegistration
                     {
@@ -69,7 +69,7 @@ namespace RenreLia.Views.Gamification
 
             // This is a plain List, so changes made to it after assignment would not refresh the
             // view.
-            scanLeads.ItemsSource = scannedPeoples;
+            scanLeads.ItemsSource = scannedPeople;
         }
 
         /// <summary>
